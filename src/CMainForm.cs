@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using RmsCreator.mediator;
-using RmsCreator.utility;
 using RmsCreator.externalInterface;
 using RmsCreator.scoreManagement;
 using System.IO;

@@ -89,7 +89,7 @@ namespace RmsCreator.display
                 graphic.DrawString(noteStr, fTipStringFont, Brushes.Black, stringRect, fTipStringFormat);
                 graphic.DrawString(noteStr, fTipStringFont, fTipStringBrush, drawRect, fTipStringFormat);
             }
-            else if (placeLane == CLane.ELaneType.eBPMChange)
+            else if (placeLane == CLane.ELaneType.eBpm)
             {
                 string strBPM = bpm.ToString();
                 graphic.DrawString(strBPM, fTipStringFont, Brushes.Black, stringRect, fTipStringFormat);

@@ -308,7 +308,7 @@ namespace RmsCreator.scoreManagement
                                                 int value = conv2DigitBase62DecimalToBase10Decimal(objData);
                                                 // The speed is the base-62 number itself. For
                                                 // example, "0a" gives 10.
-                                                tipData.speedValue =(float) value;
+                                                tipData.speedValue = value;
                                             }
                                             break;
                                         case CLane.ELaneType.eNoLinkRedBarObj:

@@ -405,8 +405,8 @@ namespace RmsCreator.scoreManagement
                 return true;
             }
 
-            // Vertical tips use codes 11/12/13 and other tips use 01/02/03: unlinked, normal link,
-            // other link type, judged by the tip's backLinkId.
+            // Vertical tips use codes 11/12/13 and other tips use 01/02/03: unlinked, chain link,
+            // long link, judged by the tip's backLinkId.
             if (tip.isVertical)
             {
                 int backLinkId = tip.backLinkId;
@@ -423,7 +423,7 @@ namespace RmsCreator.scoreManagement
                     return false;
                 }
 
-                if (backTipLink.linkType == CTipLink.ELinkType.eNormalLink)
+                if (backTipLink.linkType == CTipLink.ELinkType.eChain)
                 {
                     setDataStr = "12";
                     return true;
@@ -447,7 +447,7 @@ namespace RmsCreator.scoreManagement
                 return false;
             }
 
-            if (forwardTipLink.linkType == CTipLink.ELinkType.eNormalLink)
+            if (forwardTipLink.linkType == CTipLink.ELinkType.eChain)
             {
                 setDataStr = "02";
                 return true;

@@ -204,7 +204,7 @@ namespace RmsCreator.scoreManagement {
 		/// <returns></returns>
 		public int getNumOfRedObj() {
 			// Counts red-side tips, where a red bar-object tip adds its held count. Then each
-			// non-trace link whose back tip is red subtracts one. Example: two red tips joined by
+			// long link whose back tip is red subtracts one. Example: two red tips joined by
 			// one such link give 2 - 1 = 1. Returns -1 if a link refers to a missing tip.
 			int num = 0;
 			foreach (CTip tip in this.fTipList) {
@@ -219,8 +219,8 @@ namespace RmsCreator.scoreManagement {
 			}
 
 			foreach( CTipLink tipLink in this.fTipLinkList ) {
-				// eGrActionTrace links do not reduce the count.
-				if( tipLink.linkType == CTipLink.ELinkType.eGrActionTrace ) {
+				// Chain links do not reduce the count.
+				if( tipLink.linkType == CTipLink.ELinkType.eChain ) {
 					continue;
 				}
 				int backTipId = tipLink.backTipId;
@@ -255,7 +255,7 @@ namespace RmsCreator.scoreManagement {
 			}
 
 			foreach (CTipLink tipLink in this.fTipLinkList) {
-				if (tipLink.linkType == CTipLink.ELinkType.eGrActionTrace) {
+				if (tipLink.linkType == CTipLink.ELinkType.eChain) {
 					continue;
 				}
 				int backTipId = tipLink.backTipId;
