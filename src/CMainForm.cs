@@ -473,7 +473,7 @@ namespace RmsCreator
                         if( findData( file, "#SPEED ", out data ) == true ) this.textBox_objSpeed.Text = data;
                         if( findData( file, "#STAGEFILE ", out data ) == true ) this.textBox_jacket.Text = data;
                         if( findData( file, "#BGM ", out data ) == true ) this.textBox_BGM.Text = data;
-                        if( findData( file, "#SCORETYPE ", out data ) == true ) comboBox_scoreType.Text = data;
+                        if( findData( file, "#SCORETYPE ", out data ) == true ) comboBox_scoreType.SelectedIndex = int.Parse( data );
 
                         if( findData( file, "<DATA>", out data ) == true )
                             break;
@@ -493,6 +493,9 @@ namespace RmsCreator
                     MessageBox.Show( "ファイルの読み込みに失敗しました。" );
                     return false;
                 }
+
+                //読み込みで記録された操作は元に戻す対象にしない
+                operationRecord.COperationRecorder.getInstance().reset();
 
                 this.fFileName = fileName;
 
