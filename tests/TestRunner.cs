@@ -24,10 +24,14 @@ namespace RmsCreator.Tests
             freePort.Stop();
             Environment.SetEnvironmentVariable( "http_proxy", "http://127.0.0.1:" + port );
 
-            string[] runnerArgs = new string[args.Length + 1];
+            // 開いたままのフォームがあっても終わるよう、同じAppDomainで動かして最後はExitする
+            string[] runnerArgs = new string[args.Length + 2];
             runnerArgs[0] = typeof( TestRunner ).Assembly.Location;
-            args.CopyTo( runnerArgs, 1 );
-            return (int)Assembly.Load( "xunit.console" ).EntryPoint.Invoke( null, new object[] { runnerArgs } );
+            runnerArgs[1] = "-noappdomain";
+            args.CopyTo( runnerArgs, 2 );
+            int result = (int)Assembly.Load( "xunit.console" ).EntryPoint.Invoke( null, new object[] { runnerArgs } );
+            Environment.Exit( result );
+            return result;
         }
     }
 }
