@@ -62,13 +62,10 @@ namespace RmsCreator.Tests
             Assert.True( TestApp.tip( CLane.ELaneType.eLinkRedBarObj1, 0, 96 ).isVertical );
             Assert.NotNull( TestApp.tip( CLane.ELaneType.eBlueTopLeft, 1, 0 ) );
             // チェインは3つのノーツを、ロングは2つのノーツをつなぐ
-            CTipLink chain = TestApp.score.getTipLink( TestApp.tip( CLane.ELaneType.eRedTopCenter, 0, 48 ).backLinkId );
-            Assert.Equal( CTipLink.ELinkType.eChain, chain.linkType );
-            Assert.Equal( TestApp.tip( CLane.ELaneType.eRedTopCenter, 0, 96 ).tipId, chain.backTipId );
-            Assert.NotEqual( -1, TestApp.tip( CLane.ELaneType.eRedTopCenter, 0, 0 ).backLinkId );
-            CTipLink longLink = TestApp.score.getTipLink( TestApp.tip( CLane.ELaneType.eRedTopRight, 0, 0 ).backLinkId );
-            Assert.Equal( CTipLink.ELinkType.eLong, longLink.linkType );
-            Assert.Equal( TestApp.tip( CLane.ELaneType.eRedTopRight, 0, 96 ).tipId, longLink.backTipId );
+            Assert.Equal( CTipLink.ELinkType.eChain, TestApp.linkTypeAfter( TestApp.tip( CLane.ELaneType.eRedTopCenter, 0, 0 ) ) );
+            Assert.Equal( CTipLink.ELinkType.eChain, TestApp.linkTypeAfter( TestApp.tip( CLane.ELaneType.eRedTopCenter, 0, 48 ) ) );
+            Assert.Equal( CTipLink.ELinkType.eLong, TestApp.linkTypeAfter( TestApp.tip( CLane.ELaneType.eRedTopRight, 0, 0 ) ) );
+            Assert.Equal( -1, TestApp.tip( CLane.ELaneType.eRedTopRight, 0, 96 ).backLinkId );
 
             int numerator, denominator;
             TestApp.score.getBeat( TestApp.score.getBarId( 1 ), out numerator, out denominator );

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using RmsCreator.display;
 using RmsCreator.mediator;
 using RmsCreator.scoreManagement;
+using Xunit;
 
 namespace RmsCreator.Tests
 {
@@ -99,6 +100,13 @@ namespace RmsCreator.Tests
         public static CTip tip( CLane.ELaneType lane, int barIndex, int grid )
         {
             return score.getTip( lane, score.getBarId( barIndex ), grid );
+        }
+
+        /// <summary>Type of the link from this note to the next one; none fails the test.</summary>
+        public static CTipLink.ELinkType linkTypeAfter( CTip lowerTip )
+        {
+            Assert.NotEqual( -1, lowerTip.backLinkId );
+            return score.getTipLink( lowerTip.backLinkId ).linkType;
         }
 
         public static int numOfTips()

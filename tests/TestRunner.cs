@@ -2,10 +2,6 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using Xunit;
-
-[assembly: CollectionBehavior( DisableTestParallelization = true )]
-
 namespace RmsCreator.Tests
 {
     /// <summary>
@@ -25,10 +21,12 @@ namespace RmsCreator.Tests
             Environment.SetEnvironmentVariable( "http_proxy", "http://127.0.0.1:" + port );
 
             // 開いたままのフォームがあっても終わるよう、同じAppDomainで動かして最後はExitする
-            string[] runnerArgs = new string[args.Length + 2];
+            string[] runnerArgs = new string[args.Length + 4];
             runnerArgs[0] = typeof( TestRunner ).Assembly.Location;
             runnerArgs[1] = "-noappdomain";
-            args.CopyTo( runnerArgs, 2 );
+            runnerArgs[2] = "-parallel";
+            runnerArgs[3] = "none";
+            args.CopyTo( runnerArgs, 4 );
             int result = (int)Assembly.Load( "xunit.console" ).EntryPoint.Invoke( null, new object[] { runnerArgs } );
             Environment.Exit( result );
             return result;

@@ -1,0 +1,217 @@
+using System.Threading;
+using System.Windows.Forms;
+using RmsCreator.mediator;
+using RmsCreator.scoreManagement;
+using Xunit;
+
+namespace RmsCreator.Tests
+{
+    /// <summary>Bar length, select mode, undo and redo, and the 編集 and 機能 menus.</summary>
+    public class EditTests
+    {
+        const CLane.ELaneType kTopL = CLane.ELaneType.eRedTopLeft;
+        const CLane.ELaneType kTopC = CLane.ELaneType.eRedTopCenter;
+
+        public EditTests()
+        {
+            TestApp.newScore();
+        }
+
+        static void place( CLane.ELaneType lane, int barIndex, int grid )
+        {
+            TestApp.click( MouseButtons.Left, TestApp.laneX( lane ), TestApp.gridY( barIndex, grid ) );
+        }
+
+        static void menu( string name )
+        {
+            TestApp.control<ToolStripMenuItem>( name ).PerformClick();
+        }
+
+        static void changeBarLength( int barIndex, params string[] dialogInput )
+        {
+            TestApp.click( MouseButtons.Right, TestApp.laneX( CLane.ELaneType.eBGM ), TestApp.tipY( barIndex, 100 ) );
+            TestApp.onDialog( d => TestApp.answer( d, "button_decide", dialogInput ) );
+            TestApp.control<ToolStripMenuItem>( "toolStripMenuItem_changeBarLength" ).PerformClick();
+            TestApp.control<ContextMenuStrip>( "contextMenuStrip_scoreRightClickMenu" ).Close();
+        }
+
+        static string beat( int barIndex )
+        {
+            CBar bar = TestApp.score.getBar( TestApp.score.getBarId( barIndex ) );
+            return bar.numeratorOfBeat + "/" + bar.denominatorOfBeat;
+        }
+
+        static void selectMode()
+        {
+            TestApp.control<ToolStripButton>( "toolStripButton_selectMode" ).PerformClick();
+        }
+
+        /// <summary>Frame selection from the lower left to the upper right corner.</summary>
+        static void selectFrame( CLane.ELaneType left, CLane.ELaneType right, int barIndex, int lowerGrid, int upperGrid )
+        {
+            TestApp.drag( MouseButtons.Left, TestApp.laneX( left ), TestApp.gridY( barIndex, lowerGrid ) + 2,
+                TestApp.laneX( right ), TestApp.gridY( barIndex, upperGrid ) - 12 );
+        }
+
+        [Fact]
+        public void AShorterBarLengthDropsTheNotesPastItAndIsSavedAsABarLine()
+        {
+            place( kTopL, 0, 96 );
+            place( kTopL, 0, 144 );
+            place( kTopL, 1, 144 );
+
+            changeBarLength( 0, "textBox_numerator", "3", "textBox_denominator", "4" );
+            changeBarLength( 1, "textBox_numerator", "x", "textBox_denominator", "4" );
+            changeBarLength( 1, "textBox_numerator", "2", "textBox_denominator", "0" );
+
+            Assert.Equal( "3/4", beat( 0 ) );
+            Assert.Equal( "4/4", beat( 1 ) );
+            Assert.NotNull( TestApp.tip( kTopL, 0, 96 ) );
+            Assert.Null( TestApp.tip( kTopL, 0, 144 ) );
+            Assert.Equal( 144, barHeight( 0 ) );
+            string data;
+            CScoreToRmsFileConverter.GetInstance().createRmsData( out data );
+            Assert.StartsWith( "#BAR000: 0.750000\n", data );
+        }
+
+        static int barHeight( int barIndex )
+        {
+            return TestApp.gridY( barIndex, 0 ) - TestApp.gridY( barIndex + 1, 0 );
+        }
+
+        [Fact]
+        public void ABarLengthChangedWithTheFollowingBarsChangesThemAllAndOneUndoTakesItBack()
+        {
+            place( kTopL, 1, 96 );
+            place( kTopL, 2, 144 );
+            Thread.Sleep( 150 );
+
+            TestApp.click( MouseButtons.Right, TestApp.laneX( CLane.ELaneType.eBGM ), TestApp.tipY( 1, 100 ) );
+            TestApp.onDialog( d =>
+            {
+                ( (CheckBox)d.Controls["checkBox_changeBarsAfterThisBar"] ).Checked = true;
+                TestApp.answer( d, "button_decide", "textBox_numerator", "2", "textBox_denominator", "4" );
+            } );
+            TestApp.control<ToolStripMenuItem>( "toolStripMenuItem_changeBarLength" ).PerformClick();
+            TestApp.control<ContextMenuStrip>( "contextMenuStrip_scoreRightClickMenu" ).Close();
+
+            Assert.Equal( "4/4", beat( 0 ) );
+            Assert.Equal( "2/4", beat( 1 ) );
+            Assert.Equal( "2/4", beat( 9 ) );
+            Assert.Equal( 0, TestApp.numOfTips() );
+
+            menu( "元に戻すToolStripMenuItem" );
+            Assert.Equal( "4/4", beat( 1 ) );
+            Assert.Equal( "4/4", beat( 9 ) );
+            Assert.Equal( 2, TestApp.numOfTips() );
+        }
+
+        [Fact]
+        public void SelectModeFrameSelectsNotesAndDragsThemToANewPlace()
+        {
+            place( kTopL, 0, 48 );
+            place( kTopC, 0, 96 );
+            TestApp.onDialog( d => TestApp.answer( d, "button_decide", "textBox_bpm", "200" ) );
+            place( CLane.ELaneType.eBpm, 0, 96 );
+            place( CLane.ELaneType.eRedTopRight, 0, 96 );
+            selectMode();
+
+            selectFrame( CLane.ELaneType.eBpm, kTopC, 0, 48, 96 );
+            TestApp.drag( MouseButtons.Left, TestApp.laneX( kTopL ), TestApp.tipY( 0, 48 ), TestApp.laneX( kTopL ), TestApp.gridY( 1, 0 ) );
+            TestApp.click( MouseButtons.Left, TestApp.laneX( CLane.ELaneType.eBGM ), TestApp.gridY( 1, 150 ) );
+
+            Assert.Null( TestApp.tip( kTopL, 0, 48 ) );
+            Assert.NotNull( TestApp.tip( kTopL, 1, 0 ) );
+            Assert.NotNull( TestApp.tip( kTopC, 1, 48 ) );
+            Assert.Equal( 200f, TestApp.tip( CLane.ELaneType.eBpm, 1, 48 ).getBpm() );
+            Assert.NotNull( TestApp.tip( CLane.ELaneType.eRedTopRight, 0, 96 ) );
+            Assert.Equal( 4, TestApp.numOfTips() );
+        }
+    
+        [Fact]
+        public void CopyAndPasteAddTheSelectedNotesAgainAndCutTakesThemOut()
+        {
+            place( kTopL, 0, 0 );
+            place( kTopL, 0, 48 );
+            CScoreOperationMediator.GetInstance().addTip( TestApp.laneX( kTopL ), TestApp.gridY( 0, 96 ), false, CScoreOperationMediator.EAddTipMode.eAddChain );
+            selectMode();
+
+            selectFrame( kTopL, kTopL, 0, 40, 96 );
+            menu( "コピーToolStripMenuItem" );
+            menu( "ペーストToolStripMenuItem" );
+            TestApp.drag( MouseButtons.Left, TestApp.laneX( kTopL ), TestApp.tipY( 0, 48 ), TestApp.laneX( kTopC ), TestApp.gridY( 1, 0 ) );
+            menu( "ペーストToolStripMenuItem" );
+            TestApp.drag( MouseButtons.Left, TestApp.laneX( kTopL ), TestApp.tipY( 0, 48 ), TestApp.laneX( kTopL ), TestApp.gridY( 1, 96 ) );
+            TestApp.click( MouseButtons.Left, TestApp.laneX( CLane.ELaneType.eBGM ), TestApp.gridY( 0, 150 ) );
+
+            Assert.Equal( 7, TestApp.numOfTips() );
+            Assert.Equal( CTipLink.ELinkType.eChain, TestApp.linkTypeAfter( TestApp.tip( kTopL, 0, 48 ) ) );
+            Assert.Equal( CTipLink.ELinkType.eChain, TestApp.linkTypeAfter( TestApp.tip( kTopC, 1, 0 ) ) );
+            Assert.NotNull( TestApp.tip( kTopC, 1, 48 ) );
+            Assert.Equal( CTipLink.ELinkType.eChain, TestApp.linkTypeAfter( TestApp.tip( kTopL, 1, 96 ) ) );
+
+            selectFrame( kTopL, kTopC, 1, 0, 48 );
+            menu( "カットToolStripMenuItem" );
+            TestApp.click( MouseButtons.Left, TestApp.laneX( CLane.ELaneType.eBGM ), TestApp.gridY( 0, 150 ) );
+            Assert.Equal( 5, TestApp.numOfTips() );
+            Assert.Null( TestApp.tip( kTopC, 1, 0 ) );
+        }
+
+        [Fact]
+        public void UndoAndRedoTakeBackAndRepeatEachEdit()
+        {
+            place( kTopL, 0, 0 );
+            Thread.Sleep( 150 );
+            place( kTopL, 0, 48 );
+            Thread.Sleep( 150 );
+            TestApp.drag( MouseButtons.Right, TestApp.laneX( kTopL ), TestApp.tipY( 0, 48 ), TestApp.laneX( kTopL ), TestApp.tipY( 0, 0 ) );
+
+            menu( "元に戻すToolStripMenuItem" );
+            Assert.Equal( -1, TestApp.tip( kTopL, 0, 0 ).backLinkId );
+            menu( "元に戻すToolStripMenuItem" );
+            Assert.Null( TestApp.tip( kTopL, 0, 48 ) );
+            menu( "やり直しToolStripMenuItem" );
+            menu( "やり直しToolStripMenuItem" );
+            Assert.Equal( CTipLink.ELinkType.eChain, TestApp.linkTypeAfter( TestApp.tip( kTopL, 0, 0 ) ) );
+            Assert.Equal( 2, TestApp.numOfTips() );
+        }
+
+        [Fact]
+        public void CopyRedSideToBlueSideReplacesTheBlueNotesWithTheRedOnes()
+        {
+            CScoreManager score = TestApp.score;
+            score.addTip( CLane.ELaneType.eBlueTopRight, score.getBarId( 0 ), 0, false, CScoreManager.EAddTipMode.eAddTipOnly );
+            place( kTopL, 0, 0 );
+            place( kTopL, 0, 48 );
+            TestApp.drag( MouseButtons.Left, TestApp.laneX( kTopL ), TestApp.tipY( 0, 48 ), TestApp.laneX( kTopL ), TestApp.tipY( 0, 0 ) );
+            place( CLane.ELaneType.eNoLinkRedBarObj, 0, 96 );
+            place( CLane.ELaneType.eNoLinkRedBarObj, 0, 96 );
+
+            menu( "赤譜面を青譜面にコピーToolStripMenuItem" );
+
+            Assert.Null( TestApp.tip( CLane.ELaneType.eBlueTopRight, 0, 0 ) );
+            Assert.Equal( CTipLink.ELinkType.eLong, TestApp.linkTypeAfter( TestApp.tip( CLane.ELaneType.eBlueTopLeft, 0, 0 ) ) );
+            Assert.Equal( 2, TestApp.tip( CLane.ELaneType.eNoLinkBlueBarObj, 0, 96 ).getNumOfObj() );
+            Assert.Equal( 3, score.getNumOfBlueObj() );
+            Assert.Equal( 3, score.getNumOfRedObj() );
+        }
+
+        [Fact]
+        public void ObjectStatusShowsTheRedAndBlueCountsWithALongNoteCountedOnce()
+        {
+            Assert.True( (bool)TestApp.call( "openFile", TestApp.dataFile( "sample.rms" ) ) );
+            string red = null, blue = null;
+            TestApp.onDialog( d =>
+            {
+                red = d.Controls["label_numOfRedObj"].Text;
+                blue = d.Controls["label_numOfBlueObj"].Text;
+                ( (Button)d.Controls["button_ok"] ).PerformClick();
+            } );
+
+            menu( "オブジェ数の確認ToolStripMenuItem" );
+
+            Assert.Equal( "赤サイド オブジェ数：10", red );
+            Assert.Equal( "青サイド オブジェ数：1", blue );
+        }
+    }
+}
