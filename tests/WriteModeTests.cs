@@ -1,4 +1,3 @@
-using System.Threading;
 using System.Windows.Forms;
 using RmsCreator.mediator;
 using RmsCreator.scoreManagement;
