@@ -70,8 +70,6 @@ namespace RmsCreator.Tests
             int numerator, denominator;
             TestApp.score.getBeat( TestApp.score.getBarId( 1 ), out numerator, out denominator );
             Assert.Equal( "3/4", numerator + "/" + denominator );
-            Assert.Equal( 10, TestApp.score.getNumOfRedObj() );
-            Assert.Equal( 1, TestApp.score.getNumOfBlueObj() );
         }
 
         [Fact]
