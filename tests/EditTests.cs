@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using System.Windows.Forms;
 using RmsCreator.mediator;
@@ -17,20 +18,11 @@ namespace RmsCreator.Tests
             TestApp.newScore();
         }
 
-        static void place( CLane.ELaneType lane, int barIndex, int grid )
-        {
-            TestApp.click( MouseButtons.Left, TestApp.laneX( lane ), TestApp.gridY( barIndex, grid ) );
-        }
-
-        static void menu( string name )
-        {
-            TestApp.control<ToolStripMenuItem>( name ).PerformClick();
-        }
-
-        static void changeBarLength( int barIndex, params string[] dialogInput )
+        /// <summary>小節長の変更 from the right-click menu on an empty place of the bar.</summary>
+        static void changeBarLength( int barIndex, Action<Form> answerDialog )
         {
             TestApp.click( MouseButtons.Right, TestApp.laneX( CLane.ELaneType.eBGM ), TestApp.tipY( barIndex, 100 ) );
-            TestApp.onDialog( d => TestApp.answer( d, "button_decide", dialogInput ) );
+            TestApp.onDialog( answerDialog );
             TestApp.control<ToolStripMenuItem>( "toolStripMenuItem_changeBarLength" ).PerformClick();
             TestApp.control<ContextMenuStrip>( "contextMenuStrip_scoreRightClickMenu" ).Close();
         }
@@ -56,13 +48,13 @@ namespace RmsCreator.Tests
         [Fact]
         public void AShorterBarLengthDropsTheNotesPastItAndIsSavedAsABarLine()
         {
-            place( kTopL, 0, 96 );
-            place( kTopL, 0, 144 );
-            place( kTopL, 1, 144 );
+            TestApp.place( kTopL, 0, 96 );
+            TestApp.place( kTopL, 0, 144 );
+            TestApp.place( kTopL, 1, 144 );
 
-            changeBarLength( 0, "textBox_numerator", "3", "textBox_denominator", "4" );
-            changeBarLength( 1, "textBox_numerator", "x", "textBox_denominator", "4" );
-            changeBarLength( 1, "textBox_numerator", "2", "textBox_denominator", "0" );
+            changeBarLength( 0, d => TestApp.answer( d, "button_decide", "textBox_numerator", "3", "textBox_denominator", "4" ) );
+            changeBarLength( 1, d => TestApp.answer( d, "button_decide", "textBox_numerator", "x", "textBox_denominator", "4" ) );
+            changeBarLength( 1, d => TestApp.answer( d, "button_decide", "textBox_numerator", "2", "textBox_denominator", "0" ) );
 
             Assert.Equal( "3/4", beat( 0 ) );
             Assert.Equal( "4/4", beat( 1 ) );
@@ -82,25 +74,22 @@ namespace RmsCreator.Tests
         [Fact]
         public void ABarLengthChangedWithTheFollowingBarsChangesThemAllAndOneUndoTakesItBack()
         {
-            place( kTopL, 1, 96 );
-            place( kTopL, 2, 144 );
+            TestApp.place( kTopL, 1, 96 );
+            TestApp.place( kTopL, 2, 144 );
             Thread.Sleep( 150 );
 
-            TestApp.click( MouseButtons.Right, TestApp.laneX( CLane.ELaneType.eBGM ), TestApp.tipY( 1, 100 ) );
-            TestApp.onDialog( d =>
+            changeBarLength( 1, d =>
             {
                 ( (CheckBox)d.Controls["checkBox_changeBarsAfterThisBar"] ).Checked = true;
                 TestApp.answer( d, "button_decide", "textBox_numerator", "2", "textBox_denominator", "4" );
             } );
-            TestApp.control<ToolStripMenuItem>( "toolStripMenuItem_changeBarLength" ).PerformClick();
-            TestApp.control<ContextMenuStrip>( "contextMenuStrip_scoreRightClickMenu" ).Close();
 
             Assert.Equal( "4/4", beat( 0 ) );
             Assert.Equal( "2/4", beat( 1 ) );
             Assert.Equal( "2/4", beat( 9 ) );
             Assert.Equal( 0, TestApp.numOfTips() );
 
-            menu( "元に戻すToolStripMenuItem" );
+            TestApp.menu( "元に戻すToolStripMenuItem" );
             Assert.Equal( "4/4", beat( 1 ) );
             Assert.Equal( "4/4", beat( 9 ) );
             Assert.Equal( 2, TestApp.numOfTips() );
@@ -109,11 +98,11 @@ namespace RmsCreator.Tests
         [Fact]
         public void SelectModeFrameSelectsNotesAndDragsThemToANewPlace()
         {
-            place( kTopL, 0, 48 );
-            place( kTopC, 0, 96 );
+            TestApp.place( kTopL, 0, 48 );
+            TestApp.place( kTopC, 0, 96 );
             TestApp.onDialog( d => TestApp.answer( d, "button_decide", "textBox_bpm", "200" ) );
-            place( CLane.ELaneType.eBpm, 0, 96 );
-            place( CLane.ELaneType.eRedTopRight, 0, 96 );
+            TestApp.place( CLane.ELaneType.eBpm, 0, 96 );
+            TestApp.place( CLane.ELaneType.eRedTopRight, 0, 96 );
             selectMode();
 
             selectFrame( CLane.ELaneType.eBpm, kTopC, 0, 48, 96 );
@@ -131,16 +120,16 @@ namespace RmsCreator.Tests
         [Fact]
         public void CopyAndPasteAddTheSelectedNotesAgainAndCutTakesThemOut()
         {
-            place( kTopL, 0, 0 );
-            place( kTopL, 0, 48 );
+            TestApp.place( kTopL, 0, 0 );
+            TestApp.place( kTopL, 0, 48 );
             CScoreOperationMediator.GetInstance().addTip( TestApp.laneX( kTopL ), TestApp.gridY( 0, 96 ), false, CScoreOperationMediator.EAddTipMode.eAddChain );
             selectMode();
 
             selectFrame( kTopL, kTopL, 0, 40, 96 );
-            menu( "コピーToolStripMenuItem" );
-            menu( "ペーストToolStripMenuItem" );
+            TestApp.menu( "コピーToolStripMenuItem" );
+            TestApp.menu( "ペーストToolStripMenuItem" );
             TestApp.drag( MouseButtons.Left, TestApp.laneX( kTopL ), TestApp.tipY( 0, 48 ), TestApp.laneX( kTopC ), TestApp.gridY( 1, 0 ) );
-            menu( "ペーストToolStripMenuItem" );
+            TestApp.menu( "ペーストToolStripMenuItem" );
             TestApp.drag( MouseButtons.Left, TestApp.laneX( kTopL ), TestApp.tipY( 0, 48 ), TestApp.laneX( kTopL ), TestApp.gridY( 1, 96 ) );
             TestApp.click( MouseButtons.Left, TestApp.laneX( CLane.ELaneType.eBGM ), TestApp.gridY( 0, 150 ) );
 
@@ -151,7 +140,7 @@ namespace RmsCreator.Tests
             Assert.Equal( CTipLink.ELinkType.eChain, TestApp.linkTypeAfter( TestApp.tip( kTopL, 1, 96 ) ) );
 
             selectFrame( kTopL, kTopC, 1, 0, 48 );
-            menu( "カットToolStripMenuItem" );
+            TestApp.menu( "カットToolStripMenuItem" );
             TestApp.click( MouseButtons.Left, TestApp.laneX( CLane.ELaneType.eBGM ), TestApp.gridY( 0, 150 ) );
             Assert.Equal( 5, TestApp.numOfTips() );
             Assert.Null( TestApp.tip( kTopC, 1, 0 ) );
@@ -160,18 +149,18 @@ namespace RmsCreator.Tests
         [Fact]
         public void UndoAndRedoTakeBackAndRepeatEachEdit()
         {
-            place( kTopL, 0, 0 );
+            TestApp.place( kTopL, 0, 0 );
             Thread.Sleep( 150 );
-            place( kTopL, 0, 48 );
+            TestApp.place( kTopL, 0, 48 );
             Thread.Sleep( 150 );
             TestApp.drag( MouseButtons.Right, TestApp.laneX( kTopL ), TestApp.tipY( 0, 48 ), TestApp.laneX( kTopL ), TestApp.tipY( 0, 0 ) );
 
-            menu( "元に戻すToolStripMenuItem" );
+            TestApp.menu( "元に戻すToolStripMenuItem" );
             Assert.Equal( -1, TestApp.tip( kTopL, 0, 0 ).backLinkId );
-            menu( "元に戻すToolStripMenuItem" );
+            TestApp.menu( "元に戻すToolStripMenuItem" );
             Assert.Null( TestApp.tip( kTopL, 0, 48 ) );
-            menu( "やり直しToolStripMenuItem" );
-            menu( "やり直しToolStripMenuItem" );
+            TestApp.menu( "やり直しToolStripMenuItem" );
+            TestApp.menu( "やり直しToolStripMenuItem" );
             Assert.Equal( CTipLink.ELinkType.eChain, TestApp.linkTypeAfter( TestApp.tip( kTopL, 0, 0 ) ) );
             Assert.Equal( 2, TestApp.numOfTips() );
         }
@@ -181,13 +170,13 @@ namespace RmsCreator.Tests
         {
             CScoreManager score = TestApp.score;
             score.addTip( CLane.ELaneType.eBlueTopRight, score.getBarId( 0 ), 0, false, CScoreManager.EAddTipMode.eAddTipOnly );
-            place( kTopL, 0, 0 );
-            place( kTopL, 0, 48 );
+            TestApp.place( kTopL, 0, 0 );
+            TestApp.place( kTopL, 0, 48 );
             TestApp.drag( MouseButtons.Left, TestApp.laneX( kTopL ), TestApp.tipY( 0, 48 ), TestApp.laneX( kTopL ), TestApp.tipY( 0, 0 ) );
-            place( CLane.ELaneType.eNoLinkRedBarObj, 0, 96 );
-            place( CLane.ELaneType.eNoLinkRedBarObj, 0, 96 );
+            TestApp.place( CLane.ELaneType.eNoLinkRedBarObj, 0, 96 );
+            TestApp.place( CLane.ELaneType.eNoLinkRedBarObj, 0, 96 );
 
-            menu( "赤譜面を青譜面にコピーToolStripMenuItem" );
+            TestApp.menu( "赤譜面を青譜面にコピーToolStripMenuItem" );
 
             Assert.Null( TestApp.tip( CLane.ELaneType.eBlueTopRight, 0, 0 ) );
             Assert.Equal( CTipLink.ELinkType.eLong, TestApp.linkTypeAfter( TestApp.tip( CLane.ELaneType.eBlueTopLeft, 0, 0 ) ) );
@@ -208,7 +197,7 @@ namespace RmsCreator.Tests
                 ( (Button)d.Controls["button_ok"] ).PerformClick();
             } );
 
-            menu( "オブジェ数の確認ToolStripMenuItem" );
+            TestApp.menu( "オブジェ数の確認ToolStripMenuItem" );
 
             Assert.Equal( "赤サイド オブジェ数：10", red );
             Assert.Equal( "青サイド オブジェ数：1", blue );

@@ -78,7 +78,7 @@ namespace RmsCreator.Tests
             open( TestApp.dataFile( "sample.rms" ) );
             int numOfTips = TestApp.numOfTips();
 
-            TestApp.control<ToolStripMenuItem>( "元に戻すToolStripMenuItem" ).PerformClick();
+            TestApp.menu( "元に戻すToolStripMenuItem" );
 
             Assert.Equal( numOfTips, TestApp.numOfTips() );
         }
@@ -106,7 +106,7 @@ namespace RmsCreator.Tests
         {
             open( TestApp.dataFile( "sample.rms" ) );
 
-            TestApp.control<ToolStripMenuItem>( "新規ToolStripMenuItem" ).PerformClick();
+            TestApp.menu( "新規ToolStripMenuItem" );
 
             Assert.Equal( 0, TestApp.numOfTips() );
             Assert.Equal( 10, TestApp.score.getNumOfBar() );

@@ -70,6 +70,17 @@ namespace RmsCreator.Tests
             raise( panel, "OnMouseUp", new MouseEventArgs( button, 1, toX, toY, 0 ) );
         }
 
+        /// <summary>A left click on a grid line of a lane: in write mode, a note placed there.</summary>
+        public static void place( CLane.ELaneType lane, int barIndex, int grid )
+        {
+            click( MouseButtons.Left, laneX( lane ), gridY( barIndex, grid ) );
+        }
+
+        public static void menu( string name )
+        {
+            control<ToolStripMenuItem>( name ).PerformClick();
+        }
+
         static void raise( Control control, string method, EventArgs e )
         {
             typeof( Control ).GetMethod( method, kPrivate ).Invoke( control, new object[] { e } );

@@ -15,11 +15,6 @@ namespace RmsCreator.Tests
             TestApp.newScore();
         }
 
-        static void clickGrid( MouseButtons button, CLane.ELaneType lane, int barIndex, int grid )
-        {
-            TestApp.click( button, TestApp.laneX( lane ), TestApp.gridY( barIndex, grid ) );
-        }
-
         static void clickTip( MouseButtons button, CLane.ELaneType lane, int barIndex, int grid )
         {
             TestApp.click( button, TestApp.laneX( lane ), TestApp.tipY( barIndex, grid ) );
@@ -39,8 +34,8 @@ namespace RmsCreator.Tests
         {
             CScoreOperationMediator mediator = CScoreOperationMediator.GetInstance();
             CLane.ELaneType link1 = CLane.ELaneType.eLinkRedBarObj1;
-            clickGrid( MouseButtons.Left, kTopL, 0, 0 );
-            clickGrid( MouseButtons.Left, link1, 0, 0 );
+            TestApp.place( kTopL, 0, 0 );
+            TestApp.place( link1, 0, 0 );
 
             mediator.addTip( TestApp.laneX( kTopL ), TestApp.gridY( 1, 0 ), false, CScoreOperationMediator.EAddTipMode.eAddLong );
             int chainEnd = mediator.addTip( TestApp.laneX( link1 ), TestApp.gridY( 0, 96 ), true, CScoreOperationMediator.EAddTipMode.eAddChain );
@@ -59,10 +54,10 @@ namespace RmsCreator.Tests
         public void ClickOnABarObjectAddsToItsCountAndRightClickTakesOneAwayThenRemovesIt()
         {
             CLane.ELaneType barObj = CLane.ELaneType.eNoLinkRedBarObj;
-            clickGrid( MouseButtons.Left, barObj, 0, 48 );
-            clickGrid( MouseButtons.Left, barObj, 0, 48 );
-            clickGrid( MouseButtons.Left, kTopL, 0, 48 );
-            clickGrid( MouseButtons.Left, kTopL, 0, 48 );
+            TestApp.place( barObj, 0, 48 );
+            TestApp.place( barObj, 0, 48 );
+            TestApp.place( kTopL, 0, 48 );
+            TestApp.place( kTopL, 0, 48 );
             Assert.Equal( 2, TestApp.tip( barObj, 0, 48 ).getNumOfObj() );
             Assert.Equal( 2, TestApp.numOfTips() );
 
@@ -76,10 +71,10 @@ namespace RmsCreator.Tests
         [Fact]
         public void DraggingFromNoteToNoteLinksThemLongWithTheLeftButtonChainWithTheRight()
         {
-            clickGrid( MouseButtons.Left, kTopL, 0, 0 );
-            clickGrid( MouseButtons.Left, kTopL, 0, 96 );
-            clickGrid( MouseButtons.Left, CLane.ELaneType.eRedTopRight, 0, 0 );
-            clickGrid( MouseButtons.Left, CLane.ELaneType.eRedTopRight, 0, 96 );
+            TestApp.place( kTopL, 0, 0 );
+            TestApp.place( kTopL, 0, 96 );
+            TestApp.place( CLane.ELaneType.eRedTopRight, 0, 0 );
+            TestApp.place( CLane.ELaneType.eRedTopRight, 0, 96 );
 
             TestApp.drag( MouseButtons.Left, TestApp.laneX( kTopL ), TestApp.tipY( 0, 96 ), TestApp.laneX( kTopL ), TestApp.tipY( 0, 0 ) );
             int x = TestApp.laneX( CLane.ELaneType.eRedTopRight );
@@ -94,10 +89,10 @@ namespace RmsCreator.Tests
         public void PlacingANoteInTheLastBarAddsTenBars()
         {
             CScrollBarOperationMediator.GetInstance().moveVScrollBar( -100000 );
-            clickGrid( MouseButtons.Left, kTopL, 8, 0 );
+            TestApp.place( kTopL, 8, 0 );
             Assert.Equal( 10, TestApp.score.getNumOfBar() );
 
-            clickGrid( MouseButtons.Left, kTopL, 9, 0 );
+            TestApp.place( kTopL, 9, 0 );
 
             Assert.NotNull( TestApp.tip( kTopL, 9, 0 ) );
             Assert.Equal( 20, TestApp.score.getNumOfBar() );
@@ -107,13 +102,13 @@ namespace RmsCreator.Tests
         public void ANoteOnTheBpmLaneTakesTheBpmEnteredAndIsRemovedWhenTheInputIsNotAPositiveNumber()
         {
             TestApp.onDialog( d => TestApp.answer( d, "button_decide", "textBox_bpm", "180.5" ) );
-            clickGrid( MouseButtons.Left, CLane.ELaneType.eBpm, 0, 48 );
+            TestApp.place( CLane.ELaneType.eBpm, 0, 48 );
             TestApp.onDialog( d => TestApp.answer( d, "button_decide", "textBox_bpm", "abc" ) );
-            clickGrid( MouseButtons.Left, CLane.ELaneType.eBpm, 0, 96 );
+            TestApp.place( CLane.ELaneType.eBpm, 0, 96 );
             TestApp.onDialog( d => TestApp.answer( d, "button_decide", "textBox_bpm", "0" ) );
-            clickGrid( MouseButtons.Left, CLane.ELaneType.eBpm, 0, 144 );
+            TestApp.place( CLane.ELaneType.eBpm, 0, 144 );
             TestApp.onDialog( d => TestApp.answer( d, "button_cancel", "textBox_bpm", "120" ) );
-            clickGrid( MouseButtons.Left, CLane.ELaneType.eBpm, 1, 0 );
+            TestApp.place( CLane.ELaneType.eBpm, 1, 0 );
 
             Assert.Equal( 180.5f, TestApp.tip( CLane.ELaneType.eBpm, 0, 48 ).getBpm() );
             Assert.Equal( 1, TestApp.numOfTips() );
@@ -123,9 +118,9 @@ namespace RmsCreator.Tests
         public void ANoteOnTheSpeedLaneTakesTheSpeedEntered()
         {
             TestApp.onDialog( d => TestApp.answer( d, "button_decide", "textBox_speed", "25" ) );
-            clickGrid( MouseButtons.Left, CLane.ELaneType.eSpeed, 0, 48 );
+            TestApp.place( CLane.ELaneType.eSpeed, 0, 48 );
             TestApp.onDialog( d => TestApp.answer( d, "button_decide", "textBox_speed", "101" ) );
-            clickGrid( MouseButtons.Left, CLane.ELaneType.eSpeed, 0, 96 );
+            TestApp.place( CLane.ELaneType.eSpeed, 0, 96 );
 
             Assert.Equal( 25, TestApp.tip( CLane.ELaneType.eSpeed, 0, 48 ).getSpeed() );
             Assert.Equal( 1, TestApp.numOfTips() );
