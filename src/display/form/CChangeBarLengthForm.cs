@@ -35,8 +35,6 @@ namespace RmsCreator.display.form {
 		/// <param name="denominator">現在の拍子の分母</param>
 		public CChangeBarLengthForm(int numerator, int denominator) {
 			InitializeComponent();
-			this.fNumerator = numerator;
-			this.fDenominator = denominator;
 			this.textBox_numerator.Text = numerator.ToString();
 			this.textBox_denominator.Text = denominator.ToString();
 		}
