@@ -103,7 +103,7 @@ namespace RmsCreator.display
                 {
                     return 0;
                 }
-                else if (fTipLink.linkType == CTipLink.ELinkType.eLong)
+                else if (fTipLink.linkType == CTipLink.ELinkType.eChain)
                 {
                     return kChainWidth;
                 }
