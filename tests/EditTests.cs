@@ -166,6 +166,28 @@ namespace RmsCreator.Tests
         }
 
         [Fact]
+        public void RedoOfAMovedBarObjectNoteWithACountOfTwoLeavesNothingAtTheOldPlace()
+        {
+            const CLane.ELaneType kBarObj = CLane.ELaneType.eNoLinkRedBarObj;
+            TestApp.place( kBarObj, 0, 48 );
+            TestApp.place( kBarObj, 0, 48 );
+            Thread.Sleep( 150 );
+            selectMode();
+            selectFrame( kBarObj, kBarObj, 0, 40, 48 );
+            Thread.Sleep( 150 );
+            TestApp.drag( MouseButtons.Left, TestApp.laneX( kBarObj ), TestApp.tipY( 0, 48 ), TestApp.laneX( kTopL ), TestApp.gridY( 0, 48 ) );
+            selectMode();
+            Thread.Sleep( 150 );
+
+            TestApp.menu( "元に戻すToolStripMenuItem" );
+            Assert.Equal( 2, TestApp.tip( kBarObj, 0, 48 ).getNumOfObj() );
+            Assert.Null( TestApp.tip( kTopL, 0, 48 ) );
+            TestApp.menu( "やり直しToolStripMenuItem" );
+            Assert.Null( TestApp.tip( kBarObj, 0, 48 ) );
+            Assert.NotNull( TestApp.tip( kTopL, 0, 48 ) );
+        }
+
+        [Fact]
         public void CopyRedSideToBlueSideReplacesTheBlueNotesWithTheRedOnes()
         {
             CScoreManager score = TestApp.score;

@@ -53,7 +53,7 @@ namespace RmsCreator.operationRecord {
                 CDebug.WARNLOG("RemoveTipOperation#reOperation", "tip == null. ");
                 return false;
             }
-            scoreManager.removeTip(cTip.tipId);
+            scoreManager.removeTipCompletely(cTip.tipId);
 
             return true;
         }
