@@ -27,12 +27,6 @@ namespace RmsCreator.Tests
             TestApp.control<ContextMenuStrip>( "contextMenuStrip_scoreRightClickMenu" ).Close();
         }
 
-        static string beat( int barIndex )
-        {
-            CBar bar = TestApp.score.getBar( TestApp.score.getBarId( barIndex ) );
-            return bar.numeratorOfBeat + "/" + bar.denominatorOfBeat;
-        }
-
         static void selectMode()
         {
             TestApp.control<ToolStripButton>( "toolStripButton_selectMode" ).PerformClick();
@@ -56,19 +50,14 @@ namespace RmsCreator.Tests
             changeBarLength( 1, d => TestApp.answer( d, "button_decide", "textBox_numerator", "x", "textBox_denominator", "4" ) );
             changeBarLength( 1, d => TestApp.answer( d, "button_decide", "textBox_numerator", "2", "textBox_denominator", "0" ) );
 
-            Assert.Equal( "3/4", beat( 0 ) );
-            Assert.Equal( "4/4", beat( 1 ) );
+            Assert.Equal( "3/4", TestApp.beat( 0 ) );
+            Assert.Equal( "4/4", TestApp.beat( 1 ) );
             Assert.NotNull( TestApp.tip( kTopL, 0, 96 ) );
             Assert.Null( TestApp.tip( kTopL, 0, 144 ) );
-            Assert.Equal( 144, barHeight( 0 ) );
+            Assert.Equal( 144, TestApp.barHeight( 0 ) );
             string data;
             CScoreToRmsFileConverter.GetInstance().createRmsData( out data );
             Assert.StartsWith( "#BAR000: 0.750000\n", data );
-        }
-
-        static int barHeight( int barIndex )
-        {
-            return TestApp.gridY( barIndex, 0 ) - TestApp.gridY( barIndex + 1, 0 );
         }
 
         [Fact]
@@ -84,14 +73,14 @@ namespace RmsCreator.Tests
                 TestApp.answer( d, "button_decide", "textBox_numerator", "2", "textBox_denominator", "4" );
             } );
 
-            Assert.Equal( "4/4", beat( 0 ) );
-            Assert.Equal( "2/4", beat( 1 ) );
-            Assert.Equal( "2/4", beat( 9 ) );
+            Assert.Equal( "4/4", TestApp.beat( 0 ) );
+            Assert.Equal( "2/4", TestApp.beat( 1 ) );
+            Assert.Equal( "2/4", TestApp.beat( 9 ) );
             Assert.Equal( 0, TestApp.numOfTips() );
 
             TestApp.menu( "元に戻すToolStripMenuItem" );
-            Assert.Equal( "4/4", beat( 1 ) );
-            Assert.Equal( "4/4", beat( 9 ) );
+            Assert.Equal( "4/4", TestApp.beat( 1 ) );
+            Assert.Equal( "4/4", TestApp.beat( 9 ) );
             Assert.Equal( 2, TestApp.numOfTips() );
         }
 

@@ -67,9 +67,7 @@ namespace RmsCreator.Tests
             Assert.Equal( CTipLink.ELinkType.eLong, TestApp.linkTypeAfter( TestApp.tip( CLane.ELaneType.eRedTopRight, 0, 0 ) ) );
             Assert.Equal( -1, TestApp.tip( CLane.ELaneType.eRedTopRight, 0, 96 ).backLinkId );
 
-            int numerator, denominator;
-            TestApp.score.getBeat( TestApp.score.getBarId( 1 ), out numerator, out denominator );
-            Assert.Equal( "3/4", numerator + "/" + denominator );
+            Assert.Equal( "3/4", TestApp.beat( 1 ) );
         }
 
         [Fact]

@@ -102,6 +102,11 @@ namespace RmsCreator.Tests
             return y;
         }
 
+        public static int barHeight( int barIndex )
+        {
+            return gridY( barIndex, 0 ) - gridY( barIndex + 1, 0 );
+        }
+
         /// <summary>Panel y inside the note drawn on that grid line.</summary>
         public static int tipY( int barIndex, int grid )
         {
@@ -118,6 +123,12 @@ namespace RmsCreator.Tests
         {
             Assert.NotEqual( -1, lowerTip.backLinkId );
             return score.getTipLink( lowerTip.backLinkId ).linkType;
+        }
+
+        public static string beat( int barIndex )
+        {
+            CBar bar = score.getBar( score.getBarId( barIndex ) );
+            return bar.numeratorOfBeat + "/" + bar.denominatorOfBeat;
         }
 
         public static int numOfTips()

@@ -20,9 +20,9 @@ namespace RmsCreator.Tests
             ToolStripComboBox zoom = TestApp.control<ToolStripComboBox>( "toolStripComboBox_scoreMagnification" );
 
             zoom.SelectedIndex = 4;
-            Assert.Equal( 960, TestApp.gridY( 0, 0 ) - TestApp.gridY( 1, 0 ) );
+            Assert.Equal( 960, TestApp.barHeight( 0 ) );
             zoom.SelectedIndex = 1;
-            Assert.Equal( 384, TestApp.gridY( 0, 0 ) - TestApp.gridY( 1, 0 ) );
+            Assert.Equal( 384, TestApp.barHeight( 0 ) );
             TestApp.click( MouseButtons.Left, TestApp.laneX( kTopL ), TestApp.gridY( 0, 0 ) - 2 * 48 - 20 );
 
             Assert.NotNull( TestApp.tip( kTopL, 0, 48 ) );
