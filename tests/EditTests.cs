@@ -199,7 +199,7 @@ namespace RmsCreator.Tests
         [Fact]
         public void ObjectStatusShowsTheRedAndBlueCountsWithALongNoteCountedOnce()
         {
-            Assert.True( (bool)TestApp.call( "openFile", TestApp.dataFile( "sample.rms" ) ) );
+            TestApp.open( TestApp.dataFile( "sample.rms" ) );
             string red = null, blue = null;
             TestApp.onDialog( d =>
             {

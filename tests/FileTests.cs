@@ -16,11 +16,6 @@ namespace RmsCreator.Tests
             TestApp.newScore();
         }
 
-        static void open( string path )
-        {
-            Assert.True( (bool)TestApp.call( "openFile", path ) );
-        }
-
         static string save( string name )
         {
             string path = Path.Combine( Path.GetTempPath(), name );
@@ -44,7 +39,7 @@ namespace RmsCreator.Tests
         [Fact]
         public void OpenReadsTheHeaderIntoTheInfoTabAndTheDataIntoTheScore()
         {
-            open( TestApp.dataFile( "sample.rms" ) );
+            TestApp.open( TestApp.dataFile( "sample.rms" ) );
 
             Assert.Equal( "テスト曲", TestApp.control<TextBox>( "textBox_musicName" ).Text );
             Assert.Equal( "譜面作者", TestApp.control<TextBox>( "textBox_objCreator" ).Text );
@@ -73,7 +68,7 @@ namespace RmsCreator.Tests
         [Fact]
         public void UndoRightAfterOpeningLeavesTheChartAsOpened()
         {
-            open( TestApp.dataFile( "sample.rms" ) );
+            TestApp.open( TestApp.dataFile( "sample.rms" ) );
             int numOfTips = TestApp.numOfTips();
 
             TestApp.menu( "元に戻すToolStripMenuItem" );
@@ -84,7 +79,7 @@ namespace RmsCreator.Tests
         [Fact]
         public void SaveWritesTheHeaderAndTheScoreAndOpensAgainAsTheSameChart()
         {
-            open( TestApp.dataFile( "sample.rms" ) );
+            TestApp.open( TestApp.dataFile( "sample.rms" ) );
 
             string saved = save( "saved.rms" );
 
@@ -94,7 +89,7 @@ namespace RmsCreator.Tests
             Assert.Contains( "#00011: 0003\n#00012: 01010000\n#00013: 02020100\n#00014: 0301\n#00015: 0011\n", saved );
             Assert.Contains( "#00122: 01\n", saved );
 
-            open( Path.Combine( Path.GetTempPath(), "saved.rms" ) );
+            TestApp.open( Path.Combine( Path.GetTempPath(), "saved.rms" ) );
             Assert.Equal( saved, save( "savedAgain.rms" ) );
             Assert.Equal( 1, TestApp.control<ComboBox>( "comboBox_scoreType" ).SelectedIndex );
         }
@@ -102,7 +97,7 @@ namespace RmsCreator.Tests
         [Fact]
         public void NewEmptiesTheScore()
         {
-            open( TestApp.dataFile( "sample.rms" ) );
+            TestApp.open( TestApp.dataFile( "sample.rms" ) );
 
             TestApp.menu( "新規ToolStripMenuItem" );
 

@@ -55,6 +55,12 @@ namespace RmsCreator.Tests
             return typeof( CMainForm ).GetMethod( method, kPrivate ).Invoke( form, args );
         }
 
+        /// <summary>openFile, which 開く, a dropped file and the start argument all call.</summary>
+        public static void open( string path )
+        {
+            Assert.True( (bool)call( "openFile", path ) );
+        }
+
         /// <summary>A mouse press and release on the score panel, as the panel raises them.</summary>
         public static void click( MouseButtons button, int x, int y )
         {
