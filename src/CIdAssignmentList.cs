@@ -34,10 +34,11 @@ namespace RmsCreator
 
         public void Remove(int id)
         {
-            // The id is recycled even if it was not in the list, which can later give a duplicate
-            // key in Add.
-            fDictionary.Remove(id);
-            fIdProvider.deleteId(id);
+            // Only an id that was in the list is recycled, so Add never hands out an id in use.
+            if (fDictionary.Remove(id))
+            {
+                fIdProvider.deleteId(id);
+            }
         }
 
         public bool ContainsId(int id)

@@ -184,7 +184,6 @@ namespace RmsCreator
             this.ペーストToolStripMenuItem,
             this.赤譜面を青譜面にコピーToolStripMenuItem} );
             this.編集ToolStripMenuItem.Name = "編集ToolStripMenuItem";
-            this.編集ToolStripMenuItem.ShortcutKeys = ( (System.Windows.Forms.Keys)( ( System.Windows.Forms.Keys.C | System.Windows.Forms.Keys.Control ) ) );
             this.編集ToolStripMenuItem.Size = new System.Drawing.Size( 44, 22 );
             this.編集ToolStripMenuItem.Text = "編集";
             // 

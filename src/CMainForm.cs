@@ -419,7 +419,7 @@ namespace RmsCreator
             string extension = Path.GetExtension( fileName );
 
             //rmsファイル以外は扱わない
-            if( extension != ".rms" )
+            if( extension.ToLower() != ".rms" )
                 return;
 			
 			//セーブ確認
@@ -444,7 +444,6 @@ namespace RmsCreator
             //バックアップファイルを作る
             this.createBackUpFile(fileName);
 
-            fScoreOperationMediator.resetData();
             bool isRms = false;
 
             string file;
@@ -487,6 +486,9 @@ namespace RmsCreator
                 }
 
                 //データ初期化
+                //譜面を消したら元のファイルとは別物なので、読み込みに失敗しても上書き保存しない
+                fScoreOperationMediator.resetData();
+                this.fFileName = "";
                 CRmsFileToScoreInfoConverter converter = CRmsFileToScoreInfoConverter.GetInstance();
                 if( converter.createScoreData( fileName ) == false )
                 {
@@ -502,9 +504,10 @@ namespace RmsCreator
                 //ファイル名、タイトルを譜面に合わせて書き換え
                 this.refreshTitle();
             }
-            catch( FileNotFoundException )
+            catch( IOException )
             {
-                ;
+                MessageBox.Show( "ファイルの読み込みに失敗しました。" );
+                return false;
             }
 
             fScoreOperationMediator.updateScreen();
@@ -588,9 +591,18 @@ namespace RmsCreator
             strRms += scoreText;
 
             // ファイル生成
-            StreamWriter writer = new StreamWriter( filename, false, System.Text.Encoding.GetEncoding( "shift_jis" ) );
-            writer.Write( strRms );
-            writer.Close();
+            try
+            {
+                using( StreamWriter writer = new StreamWriter( filename, false, System.Text.Encoding.GetEncoding( "shift_jis" ) ) )
+                {
+                    writer.Write( strRms );
+                }
+            }
+            catch( IOException )
+            {
+                MessageBox.Show( "保存に失敗しました" );
+                return false;
+            }
 
             this.changeUserInputAfterSave( false );
 

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using RmsCreator.mediator;
 using RmsCreator.scoreManagement;
 using Xunit;
 
@@ -32,6 +33,7 @@ namespace RmsCreator.Tests
             Assert.Equal( 14 * 30, TestApp.control<PictureBox>( "pictureBox_scorePanel" ).Width );
             Assert.Equal( 10, TestApp.score.getNumOfBar() );
             Assert.Equal( "RmsCreator 0.3.0[新規]", form.Text );
+            Assert.Equal( CMouseOperationMediator.EInputMode.eWriteMode, TestApp.inputModeAtStart );
             string log = File.ReadAllText( "log.txt" );
             Assert.Contains( "[INF] version:0.3.0\n[INF] could not get latest version\n", log );
         }
@@ -63,6 +65,22 @@ namespace RmsCreator.Tests
             Assert.Equal( -1, TestApp.tip( CLane.ELaneType.eRedTopRight, 0, 96 ).backLinkId );
 
             Assert.Equal( "3/4", TestApp.beat( 1 ) );
+        }
+
+        [Fact]
+        public void OpeningAFileThatIsNotAChartKeepsTheOpenChartAndItsFileName()
+        {
+            TestApp.open( TestApp.dataFile( "sample.rms" ) );
+            int numOfTips = TestApp.numOfTips();
+            string notAChart = Path.Combine( Path.GetTempPath(), "notAChart.rms" );
+            File.WriteAllText( notAChart, "hello\n" );
+            bool opened = true;
+
+            TestApp.closeDialogsDuring( () => opened = (bool)TestApp.call( "openFile", notAChart ) );
+
+            Assert.False( opened );
+            Assert.Equal( numOfTips, TestApp.numOfTips() );
+            Assert.Equal( "RmsCreator 0.3.0[" + TestApp.dataFile( "sample.rms" ) + "]", TestApp.form.Text );
         }
 
         [Fact]

@@ -168,6 +168,12 @@ namespace RmsCreator.Tests
             Assert.Equal( "e", list[0] );
             list.Clear();
             Assert.Equal( 0, list.Add( "g" ) );
+
+            list.Remove( 5 );
+            list.Remove( 0 );
+            list.Remove( 0 );
+            Assert.Equal( 0, list.Add( "h" ) );
+            Assert.Equal( 1, list.Add( "i" ) );
         }
     }
 }

@@ -17,6 +17,9 @@ namespace RmsCreator.Tests
         const BindingFlags kPrivate = BindingFlags.NonPublic | BindingFlags.Instance;
         static CMainForm fForm;
 
+        /// <summary>The input mode right after the main form's start, before any test changes it.</summary>
+        public static CMouseOperationMediator.EInputMode inputModeAtStart;
+
         public static CMainForm form
         {
             get
@@ -25,6 +28,7 @@ namespace RmsCreator.Tests
                 {
                     fForm = new CMainForm();
                     fForm.Show();
+                    inputModeAtStart = CMouseOperationMediator.getInstance().getInputMode();
                 }
                 return fForm;
             }
@@ -145,6 +149,16 @@ namespace RmsCreator.Tests
             return num;
         }
 
+        static Form modalDialog()
+        {
+            foreach( Form open in Application.OpenForms )
+            {
+                if( open.Modal )
+                    return open;
+            }
+            return null;
+        }
+
         /// <summary>
         /// Runs answer on the next modal dialog once it is open: the dialog's own loop runs the timer.
         /// </summary>
@@ -154,18 +168,37 @@ namespace RmsCreator.Tests
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                foreach( Form open in Application.OpenForms )
+                Form dialog = modalDialog();
+                if( dialog != null )
                 {
-                    if( open.Modal )
-                    {
-                        timer.Stop();
-                        timer.Dispose();
-                        answer( open );
-                        return;
-                    }
+                    timer.Stop();
+                    timer.Dispose();
+                    answer( dialog );
                 }
             };
             timer.Start();
+        }
+
+        /// <summary>Runs action and closes every modal box it opens, such as a MessageBox.</summary>
+        public static void closeDialogsDuring( Action action )
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form dialog = modalDialog();
+                if( dialog != null )
+                    dialog.Close();
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
         }
 
         /// <summary>Fills the dialog's controls, given as name and text pairs, and presses the named button.</summary>

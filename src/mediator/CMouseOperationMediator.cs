@@ -50,7 +50,8 @@ namespace RmsCreator.mediator {
 		public void initialize(PictureBox pictureBox) {
 			this.fSelectModeMediator.initialize(pictureBox);
 			this.fWriteModeMediator.initialize(pictureBox);
-			// The write-mode handler is the active one after initialize.
+			// The write-mode handler is the active one after initialize, and the input mode says so.
+			this.fInputMode = EInputMode.eWriteMode;
 			this.fEnableMediator = this.fWriteModeMediator;
 		}
 
