@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using RmsCreator.mediator;
 using RmsCreator.scoreManagement;
 using Xunit;
 
@@ -26,6 +27,17 @@ namespace RmsCreator.Tests
             TestApp.click( MouseButtons.Left, TestApp.laneX( kTopL ), TestApp.gridY( 0, 0 ) - 2 * 48 - 20 );
 
             Assert.NotNull( TestApp.tip( kTopL, 0, 48 ) );
+        }
+
+        [Fact]
+        public void AChartShorterThanOnePageStillZoomsAndScrolls()
+        {
+            CScoreOperationMediator.GetInstance().setBeat( TestApp.score.getBarId( 0 ), 1, 16, true );
+
+            TestApp.control<ToolStripComboBox>( "toolStripComboBox_scoreMagnification" ).SelectedIndex = 1;
+            CScrollBarOperationMediator.GetInstance().moveVScrollBar( 16 );
+
+            Assert.Equal( 0, TestApp.control<VScrollBar>( "vScrollBar_Score" ).Value );
         }
 
         [Fact]

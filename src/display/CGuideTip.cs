@@ -43,6 +43,7 @@ namespace RmsCreator.display
             // Tipの描画
             Rectangle rect = new Rectangle(positionX + 1, positionY - kHeight, kWidth, kHeight);         // 長方形
             SolidBrush solidBrush = new SolidBrush(Color.FromArgb(200, c));                         // レーンの色で塗りつぶし
+            SolidBrush laneBrush = solidBrush;
             if (isVertical)
             {
                 solidBrush = fVerticalTipBrush;
@@ -54,6 +55,10 @@ namespace RmsCreator.display
             graphic.DrawLine(pen, rect.X, rect.Y, rect.X, rect.Bottom);                             // 描画
             graphic.DrawLine(pen2, rect.Right, rect.Y, rect.Right, rect.Bottom);                    // 描画
             graphic.DrawLine(pen2, rect.X, rect.Bottom, rect.Right, rect.Bottom);                   // 描画
+            // 描画ごとに作ったブラシとペンを解放する（共有の縦置き用ブラシは解放しない）
+            laneBrush.Dispose();
+            pen.Dispose();
+            pen2.Dispose();
         }
     }
 }

@@ -65,6 +65,7 @@ namespace RmsCreator.display
             // lane edge.
             Rectangle drawRect = new Rectangle(this.positionX + 1, positionY - 10, 29, 10);
             SolidBrush brush = new SolidBrush(Color.FromArgb(200, color));
+            SolidBrush laneBrush = brush;
             if (this.isVertical)
             {
                 brush = fVerticalTipBrush;
@@ -109,6 +110,11 @@ namespace RmsCreator.display
             graphic.DrawLine(penBorderWhiteBig, drawRect.X - 1, drawRect.Y - 1, drawRect.X - 1, drawRect.Bottom + 2);
             graphic.DrawLine(penBorderWhiteBig, drawRect.Right + 2, drawRect.Y - 1, drawRect.Right + 2, drawRect.Bottom + 2);
             graphic.DrawLine(penBorderWhiteBig, drawRect.X - 1, drawRect.Bottom + 2, drawRect.Right + 2, drawRect.Bottom + 2);
+            // 描画ごとに作ったブラシとペンを解放する（共有の縦置き用ブラシは解放しない）
+            laneBrush.Dispose();
+            penBorder.Dispose();
+            penBorderShadow.Dispose();
+            penBorderWhiteBig.Dispose();
         }
     }
 }

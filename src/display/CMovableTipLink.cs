@@ -241,6 +241,7 @@ namespace RmsCreator.display
             // Alpha 150 keeps the link see-through so the tips and grid under it stay visible.
             SolidBrush solidBrush = new SolidBrush(Color.FromArgb(150, color)); // レーンの色で塗りつぶし
             graphic.FillRectangle(solidBrush, rect);                            // 描画
+            solidBrush.Dispose();
         }
 
         // レーンタイプに関連付けられている色を取得する

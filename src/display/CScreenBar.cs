@@ -14,22 +14,22 @@ namespace RmsCreator.display
         int fBarId;
 
         //横端から横端まで引かれる線のペン
-        System.Drawing.Pen fBarLinePen = new System.Drawing.Pen(System.Drawing.Color.White, 2.0f);
+        static System.Drawing.Pen fBarLinePen = new System.Drawing.Pen(System.Drawing.Color.White, 2.0f);
 
         //横端から横端まで引かれるガイド線（最も細い灰色）のペン
-        System.Drawing.Pen fGuideLinePen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(64, 64, 64), 0.5f);
+        static System.Drawing.Pen fGuideLinePen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(64, 64, 64), 0.5f);
 
         //拍の位置に引かれる線（やや白っぽい灰色）のペン
-        System.Drawing.Pen fBeatLinePen = new System.Drawing.Pen(System.Drawing.Color.Gray, 1f);
+        static System.Drawing.Pen fBeatLinePen = new System.Drawing.Pen(System.Drawing.Color.Gray, 1f);
 
         //小節数を描くフォント
-        System.Drawing.Font fBarNumberFont = new System.Drawing.Font("Batang", 50, System.Drawing.FontStyle.Italic | System.Drawing.FontStyle.Bold);
+        static System.Drawing.Font fBarNumberFont = new System.Drawing.Font("Batang", 50, System.Drawing.FontStyle.Italic | System.Drawing.FontStyle.Bold);
 
         //小節数を描くブラシ
-        System.Drawing.Brush fBarNumberBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(80, 255, 255, 255));
+        static System.Drawing.Brush fBarNumberBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(80, 255, 255, 255));
 
         //小節数を描くフォームの形式
-        System.Drawing.StringFormat fBarNumberFormat = new System.Drawing.StringFormat();
+        static System.Drawing.StringFormat fBarNumberFormat = new System.Drawing.StringFormat();
 
         public int positionY { get; set; }
 

@@ -170,6 +170,7 @@ namespace RmsCreator.display
             // Tipの描画
             Rectangle rect = new Rectangle(positionX + 1, positionY - kHeight, kWidth, kHeight);        // 長方形
             SolidBrush solidBrush = new SolidBrush(Color.FromArgb(200, c));                 // レーンの色で塗りつぶし
+            SolidBrush laneBrush = solidBrush;
             // Vertical tips use a fixed shared colour instead of the lane colour.
             if (tip.isVertical)
             {
@@ -222,7 +223,12 @@ namespace RmsCreator.display
                 graphic.DrawLine(selectFramePen, rect.X - 1, rect.Y - 1, rect.X - 1, rect.Bottom + 2);
                 graphic.DrawLine(selectFramePen, rect.Right + 2, rect.Y - 1, rect.Right + 2, rect.Bottom + 2);
                 graphic.DrawLine(selectFramePen, rect.X - 1, rect.Bottom + 2 , rect.Right + 2, rect.Bottom + 2);
+                selectFramePen.Dispose();
             }
+            // 描画ごとに作ったブラシとペンを解放する（共有の縦置き用ブラシは解放しない）
+            laneBrush.Dispose();
+            pen.Dispose();
+            pen2.Dispose();
         }
 
 
@@ -231,12 +237,11 @@ namespace RmsCreator.display
         /// </summary>
         public bool isExist(int x, int y, int rangeWidth, int rangeHeight)
         {
-            // Rectangle test for frame selection; the edge comparisons are not all strict, so
-            // touching a border can count as a hit.
-            if ((x <= this.positionX + this.width) &&                   // カーソルの右端 >= TIPの左端
-                (x + rangeWidth > this.positionX) &&                    // カーソルの左端 <  TIPの右端
-                (y < this.positionY) &&                                 // カーソルの上端 <= TIPの下端
-                (y + rangeHeight >= this.positionY - this.height))      // カーソルの下端 >  TIPの上端
+            // Rectangle test for frame selection, with the same edges as the point test below.
+            if ((x < this.positionX + this.width) &&                    // カーソルの左端 <  TIPの右端
+                (x + rangeWidth >= this.positionX) &&                   // カーソルの右端 >= TIPの左端
+                (y <= this.positionY) &&                                // カーソルの上端 <= TIPの下端
+                (y + rangeHeight > this.positionY - this.height))       // カーソルの下端 >  TIPの上端
             {
                 return true;
             }

@@ -186,9 +186,10 @@ namespace RmsCreator.display
                 return;
             }
             Rectangle drawRect = new Rectangle(positionX, posotionY, width, height);
-            // Alpha 150 lets the notes beneath stay visible. The brush is not disposed here.
+            // Alpha 150 lets the notes beneath stay visible.
             SolidBrush brush = new SolidBrush(Color.FromArgb(150, color));
             graphic.FillRectangle(brush, drawRect); 
+            brush.Dispose();
         }
 
         /// <summary>

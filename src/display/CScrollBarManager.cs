@@ -127,6 +127,11 @@ namespace RmsCreator.display
             // Bar value and draw position run opposite ways: position 0 puts the bar at its
             // bottom-most value.
             int value = maximum + 1 - largeChange - fScreenChecker.getDrawLowerPosition();
+            // A chart shorter than one page has no room to scroll, so the bar stays at 0.
+            if (value < 0)
+            {
+                value = 0;
+            }
 
             fVScrollBar.Minimum = 0;
             fVScrollBar.Maximum = maximum;
@@ -143,8 +148,9 @@ namespace RmsCreator.display
         {
             int value = fVScrollBar.Value + moveAmount;
             int minValue = fVScrollBar.Minimum;
-            // Largest value the user can reach, since one page of LargeChange must still fit.
-            int maxValue = fVScrollBar.Maximum + 1 - fVScrollBar.LargeChange;
+            // Largest value the user can reach, since one page of LargeChange must still fit; a
+            // chart shorter than one page leaves only the minimum.
+            int maxValue = System.Math.Max(minValue, fVScrollBar.Maximum + 1 - fVScrollBar.LargeChange);
 
             if (value < minValue)
             {

@@ -27,7 +27,7 @@ namespace RmsCreator.display
         public int endX { get; set; }
         public int endY { get; set; }
 
-        private Pen selectFramePen = new Pen(Color.FromArgb(255, 255, 255, 255), 2);
+        private static Pen selectFramePen = new Pen(Color.FromArgb(255, 255, 255, 255), 2);
 
         /// <summary>
         /// コンストラクタ
