@@ -181,6 +181,8 @@ namespace RmsCreator.Tests
         {
             CScoreManager score = TestApp.score;
             score.addTip( CLane.ELaneType.eBlueTopRight, score.getBarId( 0 ), 0, false, CScoreManager.EAddTipMode.eAddTipOnly );
+            int blueObj = score.addTip( CLane.ELaneType.eNoLinkBlueBarObj, score.getBarId( 0 ), 48, false, CScoreManager.EAddTipMode.eAddTipOnly );
+            score.setNumOfObj( blueObj, 2 );
             TestApp.place( kTopL, 0, 0 );
             TestApp.place( kTopL, 0, 48 );
             TestApp.drag( MouseButtons.Left, TestApp.laneX( kTopL ), TestApp.tipY( 0, 48 ), TestApp.laneX( kTopL ), TestApp.tipY( 0, 0 ) );
@@ -190,6 +192,7 @@ namespace RmsCreator.Tests
             TestApp.menu( "赤譜面を青譜面にコピーToolStripMenuItem" );
 
             Assert.Null( TestApp.tip( CLane.ELaneType.eBlueTopRight, 0, 0 ) );
+            Assert.Null( TestApp.tip( CLane.ELaneType.eNoLinkBlueBarObj, 0, 48 ) );
             Assert.Equal( CTipLink.ELinkType.eLong, TestApp.linkTypeAfter( TestApp.tip( CLane.ELaneType.eBlueTopLeft, 0, 0 ) ) );
             Assert.Equal( 2, TestApp.tip( CLane.ELaneType.eNoLinkBlueBarObj, 0, 96 ).getNumOfObj() );
             Assert.Equal( 3, score.getNumOfBlueObj() );

@@ -68,6 +68,18 @@ namespace RmsCreator.Tests
         }
 
         [Fact]
+        public void OpenSkipsBrokenDataLinesAndLoadsTheRest()
+        {
+            string path = Path.Combine( Path.GetTempPath(), "broken.rms" );
+            File.WriteAllText( path, "#REFLET_MUSE_SEQUENCE_FILE\n<DATA>\n#BPM01: 120.000000\n#BPM02\n#00112:\n#00008: 05000100\n#00013: 0100\n" );
+
+            TestApp.closeDialogsDuring( () => TestApp.open( path ) );
+
+            Assert.Equal( 120f, TestApp.tip( CLane.ELaneType.eBpm, 0, 96 ).getBpm() );
+            Assert.NotNull( TestApp.tip( CLane.ELaneType.eRedTopCenter, 0, 0 ) );
+        }
+
+        [Fact]
         public void OpeningAFileThatIsNotAChartKeepsTheOpenChartAndItsFileName()
         {
             TestApp.open( TestApp.dataFile( "sample.rms" ) );

@@ -44,6 +44,8 @@ namespace RmsCreator.Tests
             Assert.NotEqual( -1, fScore.addTipLink( d, c, CTipLink.ELinkType.eChain ) );
             Assert.Equal( -1, fScore.addTipLink( d, c, CTipLink.ELinkType.eChain ) );
             Assert.Equal( -1, fScore.addTip( kTopL, fScore.getBarId( 0 ), 120, false, CScoreManager.EAddTipMode.eAddTipOnly ) );
+            Assert.Equal( -1, CTipManager.getInstance().addTipLink( d, 999, CTipLink.ELinkType.eChain ) );
+            Assert.Equal( 2, fScore.getTipLinkList().Count );
         }
 
         [Fact]
@@ -174,6 +176,21 @@ namespace RmsCreator.Tests
             list.Remove( 0 );
             Assert.Equal( 0, list.Add( "h" ) );
             Assert.Equal( 1, list.Add( "i" ) );
+        }
+
+        [Fact]
+        public void TheSelectionKeepsOnlyTipsThatExistAndIsEmptiedWithTheScore()
+        {
+            int a = add( kTopL, 0, 0 );
+            fScore.notifySelectedTipList( new List<int> { a, 999 } );
+            int b = add( kTopL, 0, 48 );
+            fScore.notifySelectedTipList( new List<int> { b } );
+            Assert.Equal( new[] { b }, fScore.getSelectedTipList() );
+
+            TestApp.newScore();
+            int c = add( kTopL, 0, 96 );
+            fScore.notifySelectedTipList( new List<int> { c } );
+            Assert.Equal( new[] { c }, fScore.getSelectedTipList() );
         }
     }
 }

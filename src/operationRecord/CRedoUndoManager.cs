@@ -81,8 +81,8 @@ namespace RmsCreator.operationRecord {
             fLatestAddOperationTime = DateTime.Now;
         }
         /// <summary>
-        /// Returns false only when an operation refuses to reverse; the entry then stays on the
-        /// undo stack, and any steps already reversed are not re-applied. An empty stack or a
+        /// Returns false only when an operation refuses to reverse or throws; the entry then stays
+        /// on the undo stack, and any steps already reversed are not re-applied. An empty stack or a
         /// re-entrant call counts as success.
         /// </summary>
         public bool undo() {
@@ -128,6 +128,8 @@ namespace RmsCreator.operationRecord {
 
             } catch {
                 CDebug.WARNMESSAGE("redoUndoMa#undo", "Exception occurred!");
+                fInRedoUndoOperation = false;
+                return false;
             }
             fInRedoUndoOperation = false;
             return true;
@@ -190,6 +192,8 @@ namespace RmsCreator.operationRecord {
                 }
             } catch {
                 CDebug.WARNMESSAGE("redoUndoMa#redo", "Exception occurred!");
+                fInRedoUndoOperation = false;
+                return false;
             }
 
             fInRedoUndoOperation = false;

@@ -13,8 +13,8 @@ namespace RmsCreator.operationRecord {
             fIndex = index;
             CScoreManager scoreManager = CScoreManager.getInstance();
             fRemoveTipClone = removeTipClone;
-            // Stored as a bar position so undo can find the bar even if bar ids are assigned
-            // again.
+            // Stored as a bar position so undo and redo can find the bar even if bar ids are
+            // assigned again.
             fBarIndex = scoreManager.getBarIndex(fRemoveTipClone.placeBarId);
         }
         public override bool reverveOperation() {
@@ -46,7 +46,7 @@ namespace RmsCreator.operationRecord {
             // ノートを削除して戻す操作。
             var cTip = scoreManager.getTip(
                   fRemoveTipClone.placeLane
-                , fRemoveTipClone.placeBarId
+                , scoreManager.getBarId(fBarIndex)
                 , fRemoveTipClone.gridIndexWithinBar);
 
             if(cTip == null) {

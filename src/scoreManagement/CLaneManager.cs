@@ -223,8 +223,10 @@ namespace RmsCreator.scoreManagement
             { 
                 CLane lane = fLaneList.ElementAt(index);
                 int x = index * kLaneWidth;
-                // A new SolidBrush is created and not disposed on every call for each lane.
-                targetGraphic.FillRectangle(new SolidBrush(lane.getBackGroundColor()), x, 0, kLaneWidth, height);
+                using (SolidBrush backGroundBrush = new SolidBrush(lane.getBackGroundColor()))
+                {
+                    targetGraphic.FillRectangle(backGroundBrush, x, 0, kLaneWidth, height);
+                }
                 if (lane.isLeftBold)
                 {
                     targetGraphic.DrawLine(boldLine, new Point(x, 0), new Point(x, height));

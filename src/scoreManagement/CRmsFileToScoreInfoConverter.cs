@@ -125,7 +125,7 @@ namespace RmsCreator.scoreManagement
                         //BPM取得
                         if (findData(line, "#BPM", out findPart))
                         {
-                            if (findPart.Count() >= 2)
+                            if (findPart.Count() >= 4)
                             {
                                 // The first two characters are a base-62 tempo id. For example,
                                 // "1A" is 1*62+36 = 98, which object values on the tempo lane
@@ -140,10 +140,11 @@ namespace RmsCreator.scoreManagement
                                 float bpm;
                                 // The value starts four characters after "#BPM", past the
                                 // two-character id and the two characters that follow it. If
-                                // parsing fails, bpm is left at 0 and is still stored.
+                                // parsing fails, the line is skipped and no tempo is stored.
                                 if (!float.TryParse(findPart.Substring(4), out bpm))
                                 {
                                     MessageBox.Show("error. TryParse.data" + findPart.Substring(4));
+                                    continue;
                                 }
 
                                 // Dictionary.Add throws if the same tempo id appears twice.
@@ -169,6 +170,7 @@ namespace RmsCreator.scoreManagement
                                 if (!float.TryParse(findPart.Substring(5), out heightRate))
                                 {
                                     MessageBox.Show("error. TryParse.data" + findPart.Substring(5));
+                                    continue;
                                 }
 
                                 // This line must come before the object lines of the same bar,
@@ -196,7 +198,7 @@ namespace RmsCreator.scoreManagement
                         {
                             // Layout after "#": three characters of bar number, two of lane code,
                             // one skipped character, then the object pattern from offset 6.
-                            if (findPart.Count() >= 5)
+                            if (findPart.Count() >= 6)
                             {
                                 int barIndex;
                                 if (!getBarIndexString(findPart.Substring(0, 3), out barIndex))
@@ -232,7 +234,7 @@ namespace RmsCreator.scoreManagement
                                 string objPattern = findPart.Substring(6).Trim();
                                 //1小節あたりのオブジェクト数が自由なので，
                                 //小節の高さを1小節が表すタップ数で割って間隔を決める
-                                if (barSlideNum % (objPattern.Count() / 2) != 0)
+                                if (objPattern.Count() < 2 || barSlideNum % (objPattern.Count() / 2) != 0)
                                 {
                                     MessageBox.Show("error. barHeight:" + barSlideNum + " objDataCount:" + objPattern.Count() / 2 );
                                     continue;
@@ -296,6 +298,7 @@ namespace RmsCreator.scoreManagement
                                                 if (!bpmData.ContainsKey(value))
                                                 {
                                                     MessageBox.Show("error. bpmData.ContainsKey(bpmId):" + value);
+                                                    break;
                                                 }
                                                 // The value is a base-62 id into the "#BPM" table,
                                                 // so its "#BPM" line has to come earlier in the

@@ -502,7 +502,7 @@ namespace RmsCreator.scoreManagement{
             }
             foreach (var tipId in removeTipList)
             {
-                removeTip(tipId);
+                removeTipCompletely(tipId);
             }
             return true;
         }

@@ -29,9 +29,10 @@ namespace RmsCreator.scoreManagement {
 		/// スコアのリセット
 		/// </summary>
 		public void reset() {
-			// No observer is notified here, and the selected-ID list is left as it is.
+			// No observer is notified here. The selected IDs go with the tips they named.
 			this.fTipList.Clear();
 			this.fTipLinkList.Clear();
+			this.fSelectedTipIdList.Clear();
 		}
 
 		/// <summary>
@@ -284,6 +285,7 @@ namespace RmsCreator.scoreManagement {
 			CTip forwardTip = this.getTip(forwardTipId);
 			if( backTip == null || forwardTip == null ) {
 				CDebug.WARNLOG("CTipManager#addTipLink", "backTip or forwardTip==null");
+				this.fTipLinkList.Remove(tipLinkId);
 				return -1;
 			}
 			notifyAddTipLink(backTip.clone(), forwardTip.clone(), linkType);
@@ -342,8 +344,9 @@ namespace RmsCreator.scoreManagement {
 
 		/// <summary>
 		/// Clears the old selection first and returns false if any old ID no longer resolves. The
-		/// incoming list is copied, so later caller changes do not affect it. If a new ID is
-		/// missing, the tips before it are already flagged when false is returned.
+		/// incoming IDs are copied into the stored list, so later caller changes do not affect it.
+		/// If a new ID is missing, the tips before it are already flagged and stored when false is
+		/// returned, and the missing ID is not stored.
 		/// </summary>
 		public bool setSelectedTipList( List<int> selectedTipList ) {
 			bool result = this.clearSelectedTipList();
@@ -351,14 +354,14 @@ namespace RmsCreator.scoreManagement {
 				return false;
 			}
 
-			this.fSelectedTipIdList = new List<int>( selectedTipList );
-			foreach( int tipId in this.fSelectedTipIdList ) {
+			foreach( int tipId in selectedTipList ) {
 				CTip tip = this.getTip( tipId );
 				if( tip == null ) {
 					CDebug.WARNLOG( "CTipManager#setSelectedTipList", "tip==null" );
 					return false;
 				}
 				tip.isSelected = true;
+				this.fSelectedTipIdList.Add( tipId );
 			}
 
 			return true;
