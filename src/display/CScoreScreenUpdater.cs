@@ -470,18 +470,18 @@ namespace RmsCreator.display
                     continue;
 
                 float bpm = tip.getBpm();
-                int spped = tip.getSpeed();
+                int speed = tip.getSpeed();
                 int numOfObj = tip.getNumOfObj();
                 // A value of 0 is treated as unset and replaced with a default: bpm 100, speed 10,
                 // one object.
                 if (bpm == 0.0f)
                     bpm = 100.0f;
-                if (spped == 0)
-                    spped = 10;
+                if (speed == 0)
+                    speed = 10;
                 if (numOfObj == 0)
                     numOfObj = 1;
 
-                fMovableTipManager.addMovableTip(movableTipId, tip.placeLane, currentY - placedGridPosY, tip.isVertical, bpm, spped, numOfObj);
+                fMovableTipManager.addMovableTip(movableTipId, tip.placeLane, currentY - placedGridPosY, tip.isVertical, bpm, speed, numOfObj);
 
                 if (tip.forwardLinkId >= 0)
                 {

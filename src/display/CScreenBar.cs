@@ -60,7 +60,7 @@ namespace RmsCreator.display
         /// <param name="visibleWidth"></param>
         public void draw(System.Drawing.Graphics graphic, int barBeat4_4Height, int guideDistDenominator, bool isGuideEnable, int visibleWidth)
         {
-            int id = fScoreManager.getBarIndex(this.barId);
+            int barIndex = fScoreManager.getBarIndex(this.barId);
 
             CBar bar = fScoreManager.getBar(this.barId);
             if (bar == null)
@@ -71,7 +71,7 @@ namespace RmsCreator.display
             int width = totalLaneWidth > visibleWidth ? visibleWidth : totalLaneWidth;
             System.Drawing.Rectangle barDrawRange = new System.Drawing.Rectangle(0, this.positionY, width, getheight(barBeat4_4Height));
             //---------小節数の描画-----------
-            graphic.DrawString(convTo3Digit(id), fBarNumberFont, fBarNumberBrush, barDrawRange, fBarNumberFormat);
+            graphic.DrawString(convTo3Digit(barIndex), fBarNumberFont, fBarNumberBrush, barDrawRange, fBarNumberFormat);
 
             //---------バー本体の描画---------
             graphic.DrawLine(fBarLinePen, 0, this.positionY, totalLaneWidth, this.positionY);
@@ -117,13 +117,13 @@ namespace RmsCreator.display
                 CDebug.WARNLOG("error. barId not found.id:" + this.barId);
                 return 0;
             }
-            int naiviatorOfBear = bar.numeratorOfBeat;
-            int denominatorOfBear = bar.denominatorOfBeat;
+            int numeratorOfBeat = bar.numeratorOfBeat;
+            int denominatorOfBeat = bar.denominatorOfBeat;
 
 
             // Height scales the 4/4 height by the time signature. Example: 4/4 height 192 in 3/4
             // gives 192*3/4 = 144. Multiplying before dividing keeps precision.
-            return barBeat4_4Height * naiviatorOfBear / denominatorOfBear;
+            return barBeat4_4Height * numeratorOfBeat / denominatorOfBeat;
         }
 
         /// <summary>

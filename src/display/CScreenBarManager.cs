@@ -267,9 +267,9 @@ namespace RmsCreator.display
                     return true;
                 }
                 int firstBarId = fBarList.ElementAt(0).Value.barId;
-                CScoreManager scoreManagMsgPower = CScoreManager .getInstance();
-                int firstBarIndex = scoreManagMsgPower.getBarIndex(firstBarId);
-                int barIndex = scoreManagMsgPower.getBarIndex(barId);
+                CScoreManager scoreManager = CScoreManager.getInstance();
+                int firstBarIndex = scoreManager.getBarIndex(firstBarId);
+                int barIndex = scoreManager.getBarIndex(barId);
                 // A bar later in the score than the first registered one lies above it on screen.
                 if (firstBarIndex < barIndex)
                 {
@@ -341,13 +341,13 @@ namespace RmsCreator.display
         public bool getGuideBarGridIndexInAllBar(int positionY, ref int placeBarId, ref int gridIndexWithinBar)
         {
 
-            CScoreManager scoreManag = CScoreManager.getInstance();
+            CScoreManager scoreManager = CScoreManager.getInstance();
             // Screen Y of the view's bottom edge, where bar index 0 starts.
             int drawLower = this.getDrawLowerPosition() + visibleHeight;
-            for (int i = 0; i < scoreManag.getNumOfBar(); i++)
+            for (int i = 0; i < scoreManager.getNumOfBar(); i++)
             {
-                int bId = scoreManag.getBarId(i);
-                var bar = scoreManag.getBar(bId);
+                int bId = scoreManager.getBarId(i);
+                var bar = scoreManager.getBar(bId);
                 int barHeight = getBarHeight(bar.numeratorOfBeat, bar.denominatorOfBeat);
                 drawLower -= barHeight;
                 // Bars are stacked upward, so the first bar whose top lies above positionY
@@ -406,9 +406,9 @@ namespace RmsCreator.display
         /// </summary>
         public int getSumOfAllBarHeight()
         {
-            CScoreManager scoreManag = CScoreManager.getInstance();
+            CScoreManager scoreManager = CScoreManager.getInstance();
             // Total grid count at x1, scaled by magnification.
-            return convertNumOfGridTo1_MagnificationPixel(scoreManag.getSumOfAllBarGridNum()) * barMagnification;
+            return convertNumOfGridTo1_MagnificationPixel(scoreManager.getSumOfAllBarGridNum()) * barMagnification;
         }
 
         /// <summary>

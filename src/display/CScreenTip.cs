@@ -208,9 +208,9 @@ namespace RmsCreator.display
             else if (placeLane == CLane.ELaneType.eSpeed)
             {
                 // 速度レーンの場合は、速度値を表示
-                string bpm = tip.getSpeed().ToString();
-                graphic.DrawString(bpm, fTipStringFont, System.Drawing.Brushes.Black, strRect, fTipStringFormat);
-                graphic.DrawString(bpm, fTipStringFont, fTipStringBrush, rect, fTipStringFormat);
+                string speed = tip.getSpeed().ToString();
+                graphic.DrawString(speed, fTipStringFont, System.Drawing.Brushes.Black, strRect, fTipStringFormat);
+                graphic.DrawString(speed, fTipStringFont, fTipStringBrush, rect, fTipStringFormat);
             }
 
             // 選択状態の場合は枠線で囲んで描画を行う
