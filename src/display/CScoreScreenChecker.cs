@@ -123,12 +123,12 @@ namespace RmsCreator.display
         /// </summary>
         /// <param name="startLane"></param>
         /// <param name="startBarId"></param>
-        /// <param name="startBarIndexWithinBar"></param>
+        /// <param name="startGridIndexWithinBar"></param>
         /// <param name="endLane"></param>
         /// <param name="endBarId"></param>
-        /// <param name="endBarIndexWithinBar"></param>
+        /// <param name="endGridIndexWithinBar"></param>
         /// <returns></returns>
-        public bool getFrame(ref CLane.ELaneType startLane, ref int startBarId, ref int startBarIndexWithinBar, ref CLane.ELaneType endLane, ref int endBarId, ref int endBarIndexWithinBar)
+        public bool getFrame(ref CLane.ELaneType startLane, ref int startBarId, ref int startGridIndexWithinBar, ref CLane.ELaneType endLane, ref int endBarId, ref int endGridIndexWithinBar)
         {
             CSelectFrame frame = fSelectFrameManager.getSelectFrame();
             if (frame == null)
@@ -137,11 +137,11 @@ namespace RmsCreator.display
             // change affects the result.
             startLane = fLaneManager.getLaneType(frame.startX);
             startBarId = frame.startBarId;
-            startBarIndexWithinBar = frame.startGridIndexWithinBar;
+            startGridIndexWithinBar = frame.startGridIndexWithinBar;
 
             endLane = fLaneManager.getLaneType(frame.endX);
             endBarId = frame.endBarId;
-            endBarIndexWithinBar = frame.endGridIndexWithinBar;
+            endGridIndexWithinBar = frame.endGridIndexWithinBar;
             return true;
         }
 

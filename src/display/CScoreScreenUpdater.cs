@@ -105,18 +105,18 @@ namespace RmsCreator.display
         public void moveGuideTip(int mousePosX, int mousePosY)
         {
             // These stay at 0 unless getGuideBarGridIndex fills them in.
-            int placedGridIndex = 0, placedBarIndex = 0;
+            int placedBarId = 0, placedGridIndex = 0;
             CLane.ELaneType lane = fLaneManager.getLaneType(mousePosX);
             // The cursor is outside every lane, so the guide tip keeps its last position.
             if (lane == CLane.ELaneType.eNone) return;
 
             // Y is snapped to a grid on the guide bar, then turned back into a pixel Y, so the
             // guide tip sits on a grid line and not at the raw mouse Y.
-            if (!fScoreScreenChecker.getGuideBarGridIndex(mousePosY, ref placedGridIndex, ref placedBarIndex))
+            if (!fScoreScreenChecker.getGuideBarGridIndex(mousePosY, ref placedBarId, ref placedGridIndex))
                 return;
 
             int positionY = 0;
-            if (!fScreenBarManager.getPositionY(placedGridIndex, placedBarIndex, ref positionY))
+            if (!fScreenBarManager.getPositionY(placedBarId, placedGridIndex, ref positionY))
                 return;
 
             fScreenTipManager.setGuideTipPosition(lane, positionY);
@@ -249,8 +249,8 @@ namespace RmsCreator.display
         {
             // The change is taken before the lower position is overwritten, so movable tips shift
             // by the same scroll distance.
-            int gridNum = firstPosition - fScreenBarManager.getDrawLowerPosition();
-            fMovableTipManager.notifyScrollBarChange(gridNum);
+            int yGap = firstPosition - fScreenBarManager.getDrawLowerPosition();
+            fMovableTipManager.notifyScrollBarChange(yGap);
 
             fScreenBarManager.setDrawLowerPosition(firstPosition);
 
@@ -330,17 +330,17 @@ namespace RmsCreator.display
         public void setFrameEndPosition(int x, int y)
         {
             int barId = 0;
-            int barIndex = 0;
-            if (!fScreenBarManager.getGridIndex(y, ref barId, ref barIndex))
+            int gridIndex = 0;
+            if (!fScreenBarManager.getGridIndex(y, ref barId, ref gridIndex))
             {
                 CDebug.WARNLOG("notifyFrameStartPosition: failed to getGridIndex");
                 return;
             }
             CSelectFrame selectFrame = fSelectFrameManager.getSelectFrame();
             if (selectFrame == null)
-                selectFrame = new CSelectFrame(x, barId, barIndex);
+                selectFrame = new CSelectFrame(x, barId, gridIndex);
             else
-                selectFrame.setEndBarPosition(x, barId, barIndex);
+                selectFrame.setEndBarPosition(x, barId, gridIndex);
 
             //更新
             //--------

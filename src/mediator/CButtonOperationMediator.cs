@@ -31,16 +31,16 @@ namespace RmsCreator.mediator {
 			}
 
 			bool isOK;
-			int denominatorOfBeat, numeratorOfBeat;
-			bool isSideEachOther;
+			int numeratorOfBeat, denominatorOfBeat;
+			bool changeBarsAfterThisBar;
 			// Nothing is applied when the request fails or when isOK comes back false.
-			results = CRequesterToUser.requestBarLength( clickedBarId, out isOK, out denominatorOfBeat, out numeratorOfBeat, out isSideEachOther );
+			results = CRequesterToUser.requestBarLength( clickedBarId, out isOK, out numeratorOfBeat, out denominatorOfBeat, out changeBarsAfterThisBar );
 			if( !results ) {
 				CDebug.WARNLOG( "ButtonOperation#changeBarLengthClick", "Failed to requestBarLength" );
 				return;
 			}
 			if( isOK ) {
-				this.fScoreOperationMediator.setBeat( clickedBarId, denominatorOfBeat, numeratorOfBeat, isSideEachOther );
+				this.fScoreOperationMediator.setBeat( clickedBarId, numeratorOfBeat, denominatorOfBeat, changeBarsAfterThisBar );
 			}
 		}
 

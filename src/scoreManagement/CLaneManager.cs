@@ -183,10 +183,10 @@ namespace RmsCreator.scoreManagement
         /// </summary>
         public bool getMoveLaneNum(CLane.ELaneType baseLane, CLane.ELaneType targetLane, ref int laneNum)
         {
-            int rightX=0, leftX=0;
-            if (!getLaneLeftPositionX(baseLane, ref leftX)) return false;
-            if (!getLaneLeftPositionX(targetLane, ref rightX)) return false;
-            laneNum = (rightX - leftX) / kLaneWidth;
+            int targetX=0, baseX=0;
+            if (!getLaneLeftPositionX(baseLane, ref baseX)) return false;
+            if (!getLaneLeftPositionX(targetLane, ref targetX)) return false;
+            laneNum = (targetX - baseX) / kLaneWidth;
             return true;
         }
         /// <summary>

@@ -575,8 +575,8 @@ namespace RmsCreator.scoreManagement{
                 forwardGridIndex = gridIndexWithinBar;
                 forwardBarIndex = barIndex;
             }
-            CLane.ELaneType kLeftLaneType = CLane.ELaneType.eNone;
-            CLane.ELaneType kRightLaneType = CLane.ELaneType.eNone;
+            CLane.ELaneType leftLaneType = CLane.ELaneType.eNone;
+            CLane.ELaneType rightLaneType = CLane.ELaneType.eNone;
             bool isBackTipLeft = true;
             // Returns empty when the two lanes cannot be ordered, for example when both corners
             // are on the same lane.
@@ -584,11 +584,11 @@ namespace RmsCreator.scoreManagement{
                 return tipIdList;   //rightがnone等の同レーンの場合
             }
             if(isBackTipLeft){
-                kLeftLaneType = lane;
-                kRightLaneType = diagonalLane;
+                leftLaneType = lane;
+                rightLaneType = diagonalLane;
             }else{
-                kLeftLaneType = diagonalLane;
-                kRightLaneType = lane;
+                leftLaneType = diagonalLane;
+                rightLaneType = lane;
             }
             //backBarIndexからforwardBarIndex
             for(int i=backBarIndex; i<=forwardBarIndex;++i){
@@ -610,10 +610,10 @@ namespace RmsCreator.scoreManagement{
                         continue;
                     }
                     bool isCurrentTipLeft = true;
-                    if(fLaneManager.isLaneLeft(tip.placeLane, kLeftLaneType, ref isCurrentTipLeft)
+                    if(fLaneManager.isLaneLeft(tip.placeLane, leftLaneType, ref isCurrentTipLeft)
                        && !isCurrentTipLeft){
                         bool isCurrentTipRight = true;
-                        if(fLaneManager.isLaneRight(tip.placeLane, kRightLaneType, ref isCurrentTipRight)
+                        if(fLaneManager.isLaneRight(tip.placeLane, rightLaneType, ref isCurrentTipRight)
                            && !isCurrentTipRight){
                             tipIdList.Add(tipId);
                         }

@@ -173,10 +173,10 @@ namespace RmsCreator.scoreManagement
             if (barIndexX < barIndexY) return -1;
             else if (barIndexX > barIndexY) return +1;
 
-            int tipPosX = x.gridIndexWithinBar;
-            int tipPosY = y.gridIndexWithinBar;
-            if (tipPosX < tipPosY) return -1;
-            if (tipPosY < tipPosX) return +1;
+            int gridIndexX = x.gridIndexWithinBar;
+            int gridIndexY = y.gridIndexWithinBar;
+            if (gridIndexX < gridIndexY) return -1;
+            if (gridIndexY < gridIndexX) return +1;
             
             return 0;
         }
