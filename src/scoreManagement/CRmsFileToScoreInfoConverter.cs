@@ -517,7 +517,7 @@ namespace RmsCreator.scoreManagement
         /// </summary>
         /// <param name="list"></param>
         /// <returns></returns>
-        private int getLCM(List<int> list)
+        private int getGCD(List<int> list)
         {
             //リストの長さが0なら-1を返す
             if (list.Count == 0)
@@ -525,12 +525,12 @@ namespace RmsCreator.scoreManagement
                 return -1;
             }
 
-            int ret = list[0];
+            int gcd = list[0];
             for (int i = 1; i < list.Count; i++)
             {
-                ret = euclid(ret, list[i]);
+                gcd = euclid(gcd, list[i]);
             }
-            return ret;
+            return gcd;
         }
 
         /// <summary>

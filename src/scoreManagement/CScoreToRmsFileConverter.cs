@@ -170,18 +170,18 @@ namespace RmsCreator.scoreManagement
                     // The gap from the last note to the bar end must also divide evenly, so the
                     // reduced row stays a whole subdivision of the bar.
                     indexList.Add(tipInfo.Count - beforeIndex);
-                    // Despite the name, getLCM returns the GCD of the gaps. E.g. notes at 0, 48
+                    // getGCD returns the GCD of the gaps. E.g. notes at 0, 48
                     // and 96 in 192 cells give gaps 48, 48 and 96, so the GCD is 48 and the output
                     // is "xx" "xx" "xx" "00" (4 cells instead of 192).
-                    int lcm = getLCM(indexList); //compute divisible value for the number shifting
+                    int gcd = getGCD(indexList); //compute divisible value for the number shifting
                     // GCD of -1 (from a zero gap) falls back to writing every cell unreduced.
-                    if (lcm == -1)
+                    if (gcd == -1)
                     {
-                        lcm = 1;
+                        gcd = 1;
                     }
                     for (int i = 0; i < tipInfo.Count; i++)
                     {
-                        if (i % lcm != 0)
+                        if (i % gcd != 0)
                         {
                             continue;
                         }
@@ -481,18 +481,18 @@ namespace RmsCreator.scoreManagement
         /// Folds euclid over the list, so the result is the GCD of all entries, or -1 if the list
         /// is empty or any step hits a value below 1.
         /// </summary>
-        private int getLCM(List<int> list)
+        private int getGCD(List<int> list)
         {
             if (list.Count == 0)
             {
                 return -1;
             }
-            int iMax = list[0];
+            int gcd = list[0];
             for (int i = 1; i < list.Count; i++)
             {
-                iMax = euclid(iMax, list[i]);
+                gcd = euclid(gcd, list[i]);
             }
-            return iMax;
+            return gcd;
         }
 
         /// <summary>
