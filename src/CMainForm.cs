@@ -16,7 +16,7 @@ namespace RmsCreator
         private string fFileName = "";
         private CScoreOperationMediator fScoreOperationMediator;
         private CScrollBarOperationMediator fScrollBarOperationMediator;
-        private CMouseOperationMediator fMouseActionMediator;
+        private CMouseOperationMediator fMouseOperationMediator;
         private CKeyInputState fKeyInputState;
         private CButtonOperationMediator fButtonOperationMediator;
         private bool fUserInputAfterSave;
@@ -41,9 +41,9 @@ namespace RmsCreator
 
             this.splitContainer.MouseWheel += new MouseEventHandler( splitContainer_MouseWheel );
 
-            this.fMouseActionMediator = CMouseOperationMediator.getInstance();
+            this.fMouseOperationMediator = CMouseOperationMediator.getInstance();
             this.fKeyInputState = CKeyInputState.getInstance();
-            this.fMouseActionMediator.initialize( pictureBox_scorePanel );
+            this.fMouseOperationMediator.initialize( pictureBox_scorePanel );
 
             this.fButtonOperationMediator = CButtonOperationMediator.getInstance();
 
@@ -205,21 +205,21 @@ namespace RmsCreator
         {
             this.pictureBox_scorePanel.Focus();
 
-            this.fMouseActionMediator.mouseEnter();
+            this.fMouseOperationMediator.mouseEnter();
 
             this.pictureBox_scorePanel.Refresh();
         }
 
         private void pictureBox_scorePanel_MouseLeave( object sender, EventArgs e )
         {
-            this.fMouseActionMediator.mouseLeave();
+            this.fMouseOperationMediator.mouseLeave();
 
             this.pictureBox_scorePanel.Refresh();
         }
 
         private void pictureBox_scorePanel_MouseMove( object sender, System.Windows.Forms.MouseEventArgs e )
 		{
-            this.fMouseActionMediator.moveAction( e.X, e.Y );
+            this.fMouseOperationMediator.moveAction( e.X, e.Y );
 
             this.pictureBox_scorePanel.Refresh();
         }
@@ -228,14 +228,14 @@ namespace RmsCreator
 		{
             if( e.Button == MouseButtons.Left )
             {
-                this.fMouseActionMediator.leftDownAction( e.X, e.Y );
+                this.fMouseOperationMediator.leftDownAction( e.X, e.Y );
                 this.changeUserInputAfterSave( true );
                 this.pictureBox_scorePanel.Refresh();
             }
 
             if( e.Button == MouseButtons.Right )
             {
-                this.fMouseActionMediator.rightDownAction( e.X, e.Y );
+                this.fMouseOperationMediator.rightDownAction( e.X, e.Y );
                 this.changeUserInputAfterSave( true );
                 this.pictureBox_scorePanel.Refresh();
             }
@@ -245,14 +245,14 @@ namespace RmsCreator
         {
             if( e.Button == MouseButtons.Left )
             {
-                this.fMouseActionMediator.leftUpAction( e.X, e.Y );
+                this.fMouseOperationMediator.leftUpAction( e.X, e.Y );
                 this.changeUserInputAfterSave( true );
                 this.pictureBox_scorePanel.Refresh();
             }
 
             if (e.Button == MouseButtons.Right)
             {
-                this.fMouseActionMediator.rightUpAction( e.X, e.Y, this.contextMenuStrip_scoreRightClickMenu );
+                this.fMouseOperationMediator.rightUpAction( e.X, e.Y, this.contextMenuStrip_scoreRightClickMenu );
                 this.changeUserInputAfterSave( true );
                 this.pictureBox_scorePanel.Refresh();
             }
@@ -446,35 +446,35 @@ namespace RmsCreator
 
             bool isRms = false;
 
-            string file;
+            string line;
             try
             {
                 using( StreamReader reader = new StreamReader(fileName, System.Text.Encoding.GetEncoding("Shift_JIS")) )
                 {
-                    while( ( file = reader.ReadLine() ) != null )
+                    while( ( line = reader.ReadLine() ) != null )
                     {
                         string data;
                         
                         //INFO取得
-                        if( findData( file, "#REFLET_MUSE_SEQUENCE_FILE", out data ) == true )
+                        if( findData( line, "#REFLET_MUSE_SEQUENCE_FILE", out data ) == true )
                             isRms = true;
-                        if( findData( file, "#TITLE ", out data ) == true ) this.textBox_musicName.Text = data;
-                        if( findData( file, "#ARTIST ", out data ) == true ) this.textBox_artist.Text = data;
-                        if( findData( file, "#OBJCREATOR ", out data ) == true ) this.textBox_objCreator.Text = data;
-                        if( findData( file, "#BPM ", out data ) == true ) this.textBox_bpm.Text = data;
-                        if( findData( file, "#DIFFICULTY ", out data ) == true ) this.comboBox_difficulty.Text = data;
-                        if( findData( file, "#LV ", out data ) == true )
+                        if( findData( line, "#TITLE ", out data ) == true ) this.textBox_musicName.Text = data;
+                        if( findData( line, "#ARTIST ", out data ) == true ) this.textBox_artist.Text = data;
+                        if( findData( line, "#OBJCREATOR ", out data ) == true ) this.textBox_objCreator.Text = data;
+                        if( findData( line, "#BPM ", out data ) == true ) this.textBox_bpm.Text = data;
+                        if( findData( line, "#DIFFICULTY ", out data ) == true ) this.comboBox_difficulty.Text = data;
+                        if( findData( line, "#LV ", out data ) == true )
                         {
                             if( data == "11" )
                                 data = "10+";
                             this.comboBox_lv.Text = data;
                         }
-                        if( findData( file, "#SPEED ", out data ) == true ) this.textBox_objSpeed.Text = data;
-                        if( findData( file, "#STAGEFILE ", out data ) == true ) this.textBox_jacket.Text = data;
-                        if( findData( file, "#BGM ", out data ) == true ) this.textBox_BGM.Text = data;
-                        if( findData( file, "#SCORETYPE ", out data ) == true ) comboBox_scoreType.SelectedIndex = int.Parse( data );
+                        if( findData( line, "#SPEED ", out data ) == true ) this.textBox_objSpeed.Text = data;
+                        if( findData( line, "#STAGEFILE ", out data ) == true ) this.textBox_jacket.Text = data;
+                        if( findData( line, "#BGM ", out data ) == true ) this.textBox_BGM.Text = data;
+                        if( findData( line, "#SCORETYPE ", out data ) == true ) comboBox_scoreType.SelectedIndex = int.Parse( data );
 
-                        if( findData( file, "<DATA>", out data ) == true )
+                        if( findData( line, "<DATA>", out data ) == true )
                             break;
                     }
 
@@ -803,7 +803,7 @@ namespace RmsCreator
 
         private void toolStripButton_selectMode_Click( object sender, EventArgs e )
         {
-            this.fMouseActionMediator.clickSelectModeButton( this.toolStripButton_selectMode.CheckState == CheckState.Checked );
+            this.fMouseOperationMediator.clickSelectModeButton( this.toolStripButton_selectMode.CheckState == CheckState.Checked );
         }
 
         private void 赤譜面を青譜面にコピーToolStripMenuItem_Click( object sender, EventArgs e )

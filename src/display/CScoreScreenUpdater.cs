@@ -84,7 +84,7 @@ namespace RmsCreator.display
         /// <param name="isVisible">ガイドTipの表示を設定</param>
         public void setGuideTipVisible(bool isVisible)
         {
-            fScreenTipManager.isGuideTipVisible(isVisible);
+            fScreenTipManager.setGuideTipVisible(isVisible);
             updateScreen();
         }
 

@@ -47,7 +47,7 @@ namespace RmsCreator.display
         /// ガイド線の描画のオン・オフをチェンジ
         /// </summary>
         /// <param name="isVisible"></param>
-        public void isGuideTipVisible(bool isVisible)
+        public void setGuideTipVisible(bool isVisible)
         {
             fIsGuideTipVisible = isVisible;
         }

@@ -17,7 +17,7 @@ namespace RmsCreator.mediator {
 
 		private static CKeyInputState myInstance = new CKeyInputState();
 
-		private CScoreOperationMediator fScoreOperationManager = CScoreOperationMediator.GetInstance();
+		private CScoreOperationMediator fScoreOperationMediator = CScoreOperationMediator.GetInstance();
 
 		private Dictionary<EKeyType, bool> fKeyState = new Dictionary<EKeyType, bool>();
 
@@ -41,7 +41,7 @@ namespace RmsCreator.mediator {
 
 			// The guide is vertical only while Ctrl is held. Releasing Ctrl turns it back off.
 			if (keyType == EKeyType.eCtrl) {
-				this.fScoreOperationManager.changeGuideVerticalState(true);
+				this.fScoreOperationMediator.changeGuideVerticalState(true);
 			}
 		}
 
@@ -53,7 +53,7 @@ namespace RmsCreator.mediator {
 			this.fKeyState[keyType] = false;
 
 			if (keyType == EKeyType.eCtrl) {
-				this.fScoreOperationManager.changeGuideVerticalState(false);
+				this.fScoreOperationMediator.changeGuideVerticalState(false);
 			}
 		}
 		
@@ -63,23 +63,23 @@ namespace RmsCreator.mediator {
 		/// <param name="keyType"></param>
 		/// <returns></returns>
 		public bool getKeyState( EKeyType keyType ) {
-			Keys ctrl = Keys.Shift;
+			Keys modifierKey = Keys.Shift;
 			switch( keyType ) {
 				case EKeyType.eShift:
-					ctrl = Keys.Shift;
+					modifierKey = Keys.Shift;
 					break;
 				case EKeyType.eCtrl:
-					ctrl = Keys.Control;
+					modifierKey = Keys.Control;
 					break;
 				case EKeyType.eAlt:
-					ctrl = Keys.Alt;
+					modifierKey = Keys.Alt;
 					break;
 				default:
 					return false;
 			}
 			// Bitmask test: this is true whenever this modifier is among those held. Example: with
 			// Ctrl+Shift down, asking for eShift returns true.
-			if( ( Control.ModifierKeys & ctrl ) == ctrl ) {
+			if( ( Control.ModifierKeys & modifierKey ) == modifierKey ) {
 				return true;
 			}
 			return false;

@@ -18,7 +18,7 @@ namespace RmsCreator.scoreManagement {
         /// <summary>
         /// Observers run in the order they were registered; there is no way to remove one.
         /// </summary>
-        protected void notifyChangeTip(CBar prevBarClone, CBar changedBarClone) {
+        protected void notifyChangeBar(CBar prevBarClone, CBar changedBarClone) {
             foreach(var func in changeBarOperationFuncList) {
                 func(prevBarClone, changedBarClone);
             }

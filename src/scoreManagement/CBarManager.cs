@@ -107,7 +107,7 @@ namespace RmsCreator.scoreManagement {
             var changedBarClone = changeBar.clone();
 
 
-            notifyChangeTip(prevClone, changedBarClone);
+            notifyChangeBar(prevClone, changedBarClone);
         }
 
         /// <summary>
