@@ -561,8 +561,7 @@ namespace RmsCreator
         /// <returns>失敗した場合はfalse</returns>
         private bool save( string filename )
         {
-            string strRms = "";
-            strRms = "#REFLET_MUSE_SEQUENCE_FILE\n\n";
+            string strRms = "#REFLET_MUSE_SEQUENCE_FILE\n\n";
             strRms += "<HEADER>\n\n";
             strRms += "#TITLE " + this.textBox_musicName.Text + "\n";
             strRms += "#ARTIST " + this.textBox_artist.Text + "\n";

@@ -442,7 +442,7 @@ namespace RmsCreator.display
         private int convertPixelToGridNum(int pixel)
         {
             // Integer division rounds toward zero; magnification must not be zero.
-            return pixel * 1 / barMagnification;
+            return pixel / kPixelPerGrid / barMagnification;
         }
 
         /// <summary>

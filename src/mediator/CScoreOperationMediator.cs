@@ -455,8 +455,7 @@ namespace RmsCreator.mediator
                     // is left outside its bar.
                     fScoreManager.removeTipsInBackOfSpecialBeatPosition(barIdTemp, numerator, denominator);
 
-                    int changeTargetBarId = fScoreManager.getBarId(barIndexTemp);
-                    fScoreManager.setBeat(changeTargetBarId, numerator, denominator, false);
+                    fScoreManager.setBeat(barIdTemp, numerator, denominator, false);
                 }
 
             }

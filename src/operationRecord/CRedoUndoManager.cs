@@ -142,9 +142,7 @@ namespace RmsCreator.operationRecord {
             }
 
             // Checked before replay because the entry is moved off the redo stack afterwards.
-            var isCreateMovableTipOperation = false;
-
-            isCreateMovableTipOperation = containsCreateMovableTipOperation(fRedoOperationList.Last());
+            var isCreateMovableTipOperation = containsCreateMovableTipOperation(fRedoOperationList.Last());
 
 
             // A hidden helper step alone on the redo stack has no visible edit after it, so

@@ -487,9 +487,8 @@ namespace RmsCreator.scoreManagement
             }
 
             //1桁目はBase62を数値として扱われているかBase10を数値として扱われているか
-            int kSmallIndex = kBase62DecimalStr.IndexOf(barIndexString[0]);
-            int intbarIndex = kSmallIndex * 100 + (barIndexString[1] - '0') * 10 + barIndexString[2] - '0';
-            barIndex = intbarIndex;
+            int hundredsDigit = kBase62DecimalStr.IndexOf(barIndexString[0]);
+            barIndex = hundredsDigit * 100 + (barIndexString[1] - '0') * 10 + barIndexString[2] - '0';
             return true;
         }
 
@@ -508,8 +507,7 @@ namespace RmsCreator.scoreManagement
 
             // Characters outside the 62-digit table have IndexOf -1, which pulls the result
             // negative.
-            int returnValue = kBase62DecimalStr.IndexOf(number[0]) * 62 + kBase62DecimalStr.IndexOf(number[1]);
-            return returnValue;
+            return kBase62DecimalStr.IndexOf(number[0]) * 62 + kBase62DecimalStr.IndexOf(number[1]);
         }
 
         /// <summary>

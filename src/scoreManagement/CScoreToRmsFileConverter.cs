@@ -115,7 +115,7 @@ namespace RmsCreator.scoreManagement
                     }
 
                     CLane.ELaneType laneType = tip.placeLane;
-                    List<string> tipInfoList = tipInfoInBar.fLaneTipInfoList[(CLane.ELaneType)laneType];
+                    List<string> tipInfoList = tipInfoInBar.fLaneTipInfoList[laneType];
                     
                     string tipInfoStr = "";
                     // BPM tips append to bpmData here, so BPM ids follow the order bars and tips
@@ -196,7 +196,7 @@ namespace RmsCreator.scoreManagement
             {
                 // Ids above 3843 do not fit in two digits and wrap around, so the length check
                 // does not catch them.
-                string indexStr = convTo2DigitBase62Decimal((int)i);
+                string indexStr = convTo2DigitBase62Decimal(i);
                 if (indexStr.Count() != 2)
                 {
                     CDebug.WARNMESSAGE(callerName, "str.Count() :" + indexStr.Count());
@@ -468,11 +468,11 @@ namespace RmsCreator.scoreManagement
             char c;
 
             iRet = number % 62;
-            c = kBase62DecimalStr[(int)iRet];
+            c = kBase62DecimalStr[iRet];
             str = c.ToString();
 
             iRet = ((number / 62) % 62);
-            str = kBase62DecimalStr[(int)iRet].ToString() + str;
+            str = kBase62DecimalStr[iRet].ToString() + str;
 
             return str;
         }
