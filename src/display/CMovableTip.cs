@@ -61,9 +61,9 @@ namespace RmsCreator.display
             {
                 return;
             }
-            // Box 29 pixels wide and 10 high, ending just above positionY, inset 1 pixel from the
-            // lane edge.
-            Rectangle drawRect = new Rectangle(this.positionX + 1, positionY - 10, 29, 10);
+            // Box kWidth pixels wide and kHeight high, ending just above positionY, inset 1 pixel
+            // from the lane edge.
+            Rectangle drawRect = new Rectangle(this.positionX + 1, positionY - kHeight, kWidth, kHeight);
             SolidBrush brush = new SolidBrush(Color.FromArgb(200, color));
             SolidBrush laneBrush = brush;
             if (this.isVertical)

@@ -64,9 +64,8 @@ namespace RmsCreator.display
                 {
                     return 0;
                 }
-                // Subtracting 3 offsets a 6-pixel-wide band to the lane centre, matching
-                // kChainWidth.
-                return posX + width / 2 - 3; 
+                // Subtracting half of kChainWidth centres the band in the lane.
+                return posX + width / 2 - kChainWidth / 2; 
 
 
             }

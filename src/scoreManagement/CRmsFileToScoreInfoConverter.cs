@@ -94,7 +94,7 @@ namespace RmsCreator.scoreManagement
             Dictionary<CLane.ELaneType, CNotLinkedTipInfo> notEndNotes = new Dictionary<CLane.ELaneType, CNotLinkedTipInfo>();
             // One open-link slot per lane value 0 to 24, so the lookup by lane type further down
             // finds an entry for each of those lane types.
-            for (int iLaneIndex = 0; iLaneIndex < 25; iLaneIndex++ )
+            for (int iLaneIndex = 0; iLaneIndex < (int)CLane.ELaneType.numOfLane; iLaneIndex++ )
             {
                 CLane.ELaneType laneType = (CLane.ELaneType)iLaneIndex;
                 notEndNotes.Add(laneType, new CNotLinkedTipInfo());

@@ -175,7 +175,7 @@ namespace RmsCreator.mediator.mouseAction
                 // Placing a note in the last bar adds 10 bars so the score always has room past
                 // the last note.
                 if(barId != -1 && fScoreOperationMediator.isLastBar(barId)){
-                    fScoreOperationMediator.addBar(10);
+                    fScoreOperationMediator.addBar();
                 }
             }
             endLeftUpAction();
