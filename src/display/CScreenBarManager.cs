@@ -174,17 +174,17 @@ namespace RmsCreator.display
             int topBarIndex = scoreManager.getBarIndex(topBarId);
             var topBar = scoreManager.getBar(topBarId);
 
-            int loopBarIndex = scoreManager.getBarIndex(barId);
+            int targetBarIndex = scoreManager.getBarIndex(barId);
             // Starts at the bottom edge of the first registered bar, the same reference
             // getBarLowestPosition returns for it.
             int resultPositionY = fBarList.ElementAt(0).Value.positionY + getBarHeight(topBar.numeratorOfBeat, topBar.denominatorOfBeat);
             // 引数の小節が表示対象内のインデックスよりも後ろなら
-            if (topBarIndex < loopBarIndex)
+            if (topBarIndex < targetBarIndex)
             {
                 // Each bar from the top bar up to, but not including, the target moves the bottom
                 // edge up by that bar's height. Example with 4/4 bars at height 192: target two
                 // bars later gives bottom minus 384.
-                for (int index = topBarIndex; index != loopBarIndex; index++)
+                for (int index = topBarIndex; index != targetBarIndex; index++)
                 {
                     int bId = scoreManager.getBarId(index);
 
@@ -199,11 +199,11 @@ namespace RmsCreator.display
                     resultPositionY -= getBarHeight(bar.numeratorOfBeat, bar.denominatorOfBeat);
                 }
             }
-            else if (topBarIndex > loopBarIndex)
+            else if (topBarIndex > targetBarIndex)
             {
                 // Going backwards adds the heights of the bars from topBarIndex-1 down to and
                 // including the target, so the result is the target's bottom edge.
-                for (int index = topBarIndex - 1; index != loopBarIndex - 1; index--)
+                for (int index = topBarIndex - 1; index != targetBarIndex - 1; index--)
                 {
                     int bId = scoreManager.getBarId(index);
                     var bar = scoreManager.getBar(bId);

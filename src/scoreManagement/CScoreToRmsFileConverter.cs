@@ -433,21 +433,21 @@ namespace RmsCreator.scoreManagement
                 return true;
             }
 
-            int forwardLinkId = tip.backLinkId;
-            if (forwardLinkId == -1)
+            int linkId = tip.backLinkId;
+            if (linkId == -1)
             {
                 setDataStr = "01";
                 return true;
             }
 
-            CTipLink forwardTipLink = fScoreManager.getTipLink(forwardLinkId);
-            if (forwardTipLink == null)
+            CTipLink tipLink = fScoreManager.getTipLink(linkId);
+            if (tipLink == null)
             {
                 setDataStr = "01";
                 return false;
             }
 
-            if (forwardTipLink.linkType == CTipLink.ELinkType.eChain)
+            if (tipLink.linkType == CTipLink.ELinkType.eChain)
             {
                 setDataStr = "02";
                 return true;
