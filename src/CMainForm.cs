@@ -511,6 +511,7 @@ namespace RmsCreator
             }
 
             fScoreOperationMediator.updateScreen();
+            display.CScrollBarManager.GetInstance().changeVBarValue();
             pictureBox_scorePanel.Refresh();
             this.changeUserInputAfterSave( false );
 

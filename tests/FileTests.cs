@@ -124,6 +124,26 @@ namespace RmsCreator.Tests
             Assert.Equal( 1, TestApp.control<ComboBox>( "comboBox_scoreType" ).SelectedIndex );
         }
 
+        static void wheel( int delta )
+        {
+            TestApp.call( "splitContainer_MouseWheel", null, new MouseEventArgs( MouseButtons.None, 0, 0, 0, delta ) );
+        }
+
+        [Fact]
+        public void OpenAndNewLetTheWheelScrollTheNewChartFromBar000()
+        {
+            string path = Path.Combine( Path.GetTempPath(), "long.rms" );
+            File.WriteAllText( path, "#REFLET_MUSE_SEQUENCE_FILE\n<DATA>\n#00012: 01\n#03012: 01\n" );
+            TestApp.open( path );
+
+            wheel( 120 * 1000 );
+            Assert.True( TestApp.gridY( 30, 0 ) > 0 );
+
+            TestApp.menu( "新規ToolStripMenuItem" );
+            wheel( 120 );
+            Assert.InRange( TestApp.gridY( 1, 0 ), 0, TestApp.control<PictureBox>( "pictureBox_scorePanel" ).Height );
+        }
+
         [Fact]
         public void NewEmptiesTheScore()
         {

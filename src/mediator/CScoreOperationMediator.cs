@@ -70,6 +70,7 @@ namespace RmsCreator.mediator
             fScoreScreenUpdater.resetScreen();
             fScoreManager.reset();
             fScoreScreenUpdater.updateScreen();
+            CScrollBarManager.GetInstance().changeVBarValue();
             COperationRecorder.getInstance().reset();
         }
 
